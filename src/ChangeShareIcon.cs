@@ -1,0 +1,19 @@
+using UnityEngine.UI;
+using Dortefen.PageFlow;
+using UnityEngine;
+
+/// <summary>
+/// シェアアイコンをiOS/Androidで切り替える
+/// </summary>
+public class ChangeShareIcon : MonoBehaviour
+{
+	public Image ShareIconIOS;
+	public Image ShareIconAndroid;
+
+
+	void Start()
+	{
+		ShareIconIOS.gameObject.SetActive(false);
+		ShareIconAndroid.gameObject.SetActive(true);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ResourceDataCache : MonoBehaviour
+{
+	[SerializeField]
+	private Sprite[] characterSprites;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ViewEnemyData : MonoBehaviour {
+
+	public EnemyData enemyData;
+
+}
