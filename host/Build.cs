@@ -64,5 +64,25 @@ namespace Host
 		{
 			Engine.RegisterResource(path, obj);
 		}
+
+		// A flow logic asset: the page flow makes an instance of the class named like the asset.
+		public static TextAsset Logic(string className)
+		{
+			return new TextAsset(className, "");
+		}
+
+		// Blank placeholder art.
+		public static Sprite Art(string name)
+		{
+			return new Sprite(name);
+		}
+
+		// An animation clip of that length with timed events: Clip("walk", 2f, 0.5f, "OnStep", 1.5f, "OnStep").
+		public static AnimationClip Clip(string name, float length, params object[] events)
+		{
+			AnimationClip clip = new AnimationClip { name = name, length = length };
+			for (int i = 0; i + 1 < events.Length; i += 2) clip.AddEvent((float)events[i], (string)events[i + 1]);
+			return clip;
+		}
 	}
 }

@@ -30,6 +30,7 @@ public class CharacterSelectView : SingletonBehaviour < CharacterSelectView >
 	public void Select( CharacterData data )
 	{
 		SingletonBehaviour<CommonDataStorage>.Instance.SelectCharacterData = data ;
+		SingletonBehaviour<SaveDataManager>.Instance.SaveLastSelectCharacter( (int)data.characterType ) ;
 		MainGameManager.Instance.SetCharacter() ;
 		SingletonBehaviour<PlayerManager>.Instance.PushPlayer() ;
 

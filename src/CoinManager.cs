@@ -32,4 +32,12 @@ public static class CoinManager
 		int coinValue = LoadCoin();
 		return val > coinValue;
 	}
+
+	//値は必要コイン数
+	public enum CoinGetType { Gacha = GachaPrice }
+
+	public static bool IsShortCoin(CoinGetType type)
+	{
+		return IsShortCoin((int)type);
+	}
 }

@@ -31,6 +31,7 @@ public class GameInitManager : MonoBehaviour
 
 	private void Start() 
 	{
+		SingletonBehaviour<CommonDataStorage>.Instance.verNo = verNo;
 		//Save初期化とセーブデータの関連付けを行う
 		if(SingletonBehaviour<SaveDataManager>.Instance.HasSaveData() == true
 				&& SingletonBehaviour<SaveDataManager>.Instance.DifferentVersionNo(SingletonBehaviour<CommonDataStorage>.Instance.verNo) == false){

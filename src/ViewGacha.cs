@@ -72,6 +72,7 @@ public class ViewGacha : SingletonBehaviour<ViewGacha> {
 		isNewCharacter = !CharacterManager.IsGotCharacter (choiceCharacterData.characterType);
 		CharacterManager.Add (choiceCharacterData.characterType);
 		SingletonBehaviour<CommonDataStorage>.Instance.SelectCharacterData = choiceCharacterData;
+		SingletonBehaviour<SaveDataManager>.Instance.SaveLastSelectCharacter ((int)choiceCharacterData.characterType);
 		LoadSpriteJump (choiceCharacterData.GetCharacterPrefabName ());
 		LoadSprite (choiceCharacterData.GetCharacterPrefabName ());
 		StartCoroutine (PlayGachaColoutine ());

@@ -177,6 +177,7 @@ public class ViewResult : SingletonBehaviour < ViewResult >
 		adMovieGetCoinText.text = rewardCoin.ToString() ;
 		adMovieGetCoinObj.SetActive( true ) ;
 		adMovieButton.SetActive( false ) ;
+		SingletonBehaviour<SaveDataManager>.Instance.SaveAdsTime( TimeUtil.ToDateTimeToString( TimeUtil.GetDateTimeNowUtc() ) ) ;
 
 		adMovieCoinAnimation.Play() ;
 
@@ -202,6 +203,11 @@ public class ViewResult : SingletonBehaviour < ViewResult >
 		// 広告を再生できないときは表示させない
 		bool isInit = Casual.Advertisements.AdManager.Instance.IsPreparedMovieReward( Casual.Advertisements.AdManager.AdMoviePattern.AdfurikunMovie ) && CheckMovieInterval() ;
 		adMovieButton.SetActive( isInit ) ;
+	}
+	// 広告動画ボタン 視聴後に報酬、失敗したらボタンを消す
+	public void PlayAdMovie()
+	{
+		Casual.Advertisements.AdManager.Instance.ShowMovieAd( Casual.Advertisements.AdManager.AdMoviePattern.AdfurikunMovie , AdMovieReward , DisableAdMovieButton ) ;
 	}
 	// 広告動画ボタンを強制的に出来ないようにする
 	public void DisableAdMovieButton()

@@ -94,6 +94,7 @@ public class ViewSettings : SingletonBehaviour < ViewSettings >
 	//BGM用関数
 	public void SetBgmVolume()
 	{
+		SingletonBehaviour < CommonDataStorage >.Instance.isBgmMute = !bgmButton.isOn ;
 		SingletonBehaviour < SoundPlayManager >.Instance.SetBgmVolume() ; //BGMのボリューム処理
 
 		//セーブデータ処理(現在の状態保持用)
@@ -108,6 +109,7 @@ public class ViewSettings : SingletonBehaviour < ViewSettings >
 	//SE用関数
 	public void SetSeVolume()
 	{
+		SingletonBehaviour < CommonDataStorage >.Instance.isSeMute = !seButton.isOn ;
 		SingletonBehaviour < SoundPlayManager >.Instance.SetSeVolume() ; //SEのボリューム処理
 		//セーブデータ処理(現在の状態保持用)
 		SingletonBehaviour < SaveDataManager >.Instance.SaveSeIsMute
