@@ -17,7 +17,7 @@ namespace Host
 				foreach (string part in new[] { "walk1", "walk2", "walk3", "attack1", "attack2", "attack3" })
 				{
 					string path = "Character/" + data.GetCharacterPrefabName() + "/" + part;
-					Prefab(path, Child<SpriteRenderer>(part, null, true, "sprite", ResultPopups.Blank(path)).gameObject);
+					Prefab(path, Child<SpriteRenderer>(part, null, true, "sprite", Art(path)).gameObject);
 				}
 		}
 
@@ -31,7 +31,7 @@ namespace Host
 			Button_CharacterSelect button = Child<Button_CharacterSelect>("CharacterButton", item);
 			Add<CharacterSelectContentsView>(item, "buttonObj", button, "characterNameLabel", Label("CharacterName", item),
 				"newAnimator", Child<Animator>("New", item),
-				"walkImages", new[] { Child<Image>("Walk1", item), Child<Image>("Walk2", item), Child<Image>("Walk3", item) });
+				"walkImages", new[] { Child<Image>("Walk", item), Child<Image>("Walk", item), Child<Image>("Walk", item) });
 			Add<CharacterSelectControllerLimited>(List(select, item, CharacterManager.characterSettingData.Length));
 			Prefab("Popup/CharacterSelect", select);
 		}

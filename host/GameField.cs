@@ -1,9 +1,9 @@
 // Builds the game field screen Screen/Main/Main_2000: the field (hero with its tagged colliders, ground, acid, zones, walls),
 // the spawn parents and templates, the HUD with the pause button and panel, the tutorial demo with its tap-to-start button,
 // and the game-field managers wired to them. Local positions in the game's units: screen centre 0, hero on the ground top
-// at -250, enemies spawned at 650, acid at -560. Gravity is -9.81 in these units, so the spawned objects are light enough
-// that the spawn push (enemyMoveForce 100, ForceMode.Force) drops them past the hero in about a second.
-using Dortefen.PageFlow;
+// at -250, enemies spawned at 650, acid at -560. The Rigidbody stand-in's gravity is -9.81 in these units, so the spawn push
+// (enemyMoveForce, ForceMode.Force on mass 1) is set to drop an enemy past the hero in 1.5 s (0.9 s for the skill's), and
+// the tilt's acceleration (accelerationCoefficient) to move the hero up to 450 a second.
 using UnityEngine;
 using UnityEngine.UI;
 using uTools;
@@ -13,8 +13,6 @@ namespace Host
 {
 	static class GameField
 	{
-		const float SpawnedMass = 0.0012f;
-
 		public static void Register()
 		{
 			GameObject root = Obj("Main_2000");
@@ -33,7 +31,7 @@ namespace Host
 			GameObject groundDown = Obj("GroundDownEffect", groundBody, false);
 			GameObject ground = Zone("Ground", field, 0, -290, false, "Ground");
 			Zone("GroundUpper", field, 0, -100, true).AddComponent<GroundUpperCollision>();
-			Zone("Acid", field, 0, -560, true, "Acid").AddComponent<AcidCollision>();
+			Zone("Acid", field, 0, -560, true).AddComponent<AcidCollision>();
 			Zone("AcidDrop", field, 0, -540, true).AddComponent<AcidDropCollision>();
 			Zone("WallLeft", field, -320, 0, false).AddComponent<AreaWallBoundCollision>();
 			Zone("WallRight", field, 320, 0, false).AddComponent<AreaWallBoundCollision>();
@@ -76,27 +74,27 @@ namespace Host
 			GameObject pausePanel = Obj("PausePanel", hud, false);
 			Button_Pause pause = Child<Button_Pause>("PauseButton", hud, true, "pausePanel", pausePanel);
 			Child<Button_Pause>("Resume", pausePanel, true, "pausePanel", pausePanel);
-			GameObject retire = Obj("Retire", pausePanel);
-			Add<Button_Pause>(retire, "pausePanel", pausePanel);
 
 			// the tutorial demo on the title; its clip ends by enabling the tap-to-start button
 			GameObject tutorial = Obj("Tutorial", root);
-			Animator tutorialAnimator = Add<Animator>(tutorial, "clip", Clip("tutorial", 5f,
-				0.2f, "OnAnimationUiDrop", 0.5f, "OnAnimationPlaySeHowToPlay", 0.8f, "OnAnimationMoveRight",
-				1.8f, "OnAnimationMoveLeft", 3.9f, "OnAnimationEnemyPush", 4.3f, "OnAnimationGroundDown", 4.8f, "OnAnimationMoveRightLoop"));
+			Animator tutorialAnimator = Add<Animator>(tutorial, "clip", Clip("tutorial", 3.5f,
+				0.1f, "OnAnimationUiDrop", 0.3f, "OnAnimationPlaySeHowToPlay", 0.5f, "OnAnimationMoveRight",
+				1.5f, "OnAnimationMoveLeft", 2.5f, "OnAnimationEnemyPush", 2.8f, "OnAnimationGroundDown", 3.2f, "OnAnimationMoveRightLoop"));
 			Label("HowToPlay", tutorial, "Tilt to move. Hit the falling enemies, dodge the dumbbells, stay out of the acid!");
 			Button tapToStart = Child<Button>("TapToStart", tutorial, true, "interactable", false);
 			Add<Text>(tapToStart.gameObject, "text", "TAP TO START");
 			Add<uTweener>(tapToStart.gameObject);
 			Add<Button_GameStart>(tapToStart.gameObject);
-			Add<ViewTutorial>(tutorial, "animator", tutorialAnimator, "enemyParentObj", enemies, "playButton", tapToStart);
+			Add<ViewTutorial>(tutorial, "animator", tutorialAnimator, "enemyParentObj", Obj("TutorialEnemies", tutorial), "playButton", tapToStart);
 
 			// templates, copied into the parents above
 			GameObject templates = Obj("Templates", root, false);
 			GameObject enemy = Spawned("Enemy", templates);
 			Add<EnemyCollision>(enemy, "enemyData", Add<ViewEnemyData>(enemy));
-			Spawned("Dumbbell", templates).AddComponent<DumbbellCollision>();
-			Spawned("Coin", templates).AddComponent<CoinCollision>();
+			GameObject dumbbell = Spawned("Dumbbell", templates);
+			dumbbell.AddComponent<DumbbellCollision>();
+			GameObject coinBase = Spawned("Coin", templates);
+			coinBase.AddComponent<CoinCollision>();
 			GameObject bomb = Obj("Bomb", templates);
 			GameObject death = Obj("EnemyDeath", templates);
 			Add<EnemyDeathObject>(death, "deathImageLeftObj", DeathHalf("DeathLeft", death), "deathImageRightObj", DeathHalf("DeathRight", death));
@@ -104,30 +102,29 @@ namespace Host
 			GameObject nice = Label("Nice", templates, "NICE!").gameObject;
 			GameObject levelUp = Label("LevelUp", templates, "LEVEL UP!").gameObject;
 
-			// the managers, after the tutorial so that their Start (level 1 balance, selected character) comes last
-			GameObject managers = Obj("Managers", root);
+			// the managers, on the root: their Start comes before the tutorial's (which then lowers the ground a step)
 			Sprite[] enemySprites = new Sprite[21];
 			for (int i = 0; i < enemySprites.Length; i++) enemySprites[i] = Art("Enemy/enemy" + i);
-			Add<MainGameManager>(managers, "enemyParentObj", enemies, "effectParentObj", effects, "dumbellParentObj", dumbbells,
-				"acidSplashParentObj", splashes, "dumbbellBaseObj", templates.transform.Find("Dumbbell").gameObject,
-				"coinBaseObj", templates.transform.Find("Coin").gameObject, "bombBaseObj", bomb, "enemyDeathObj", death,
+			MainGameManager main = Add<MainGameManager>(root, "enemyMoveForce", 70000f, "useSkillEnemyMoveForce", 90000f,
+				"enemyParentObj", enemies, "effectParentObj", effects, "dumbellParentObj", dumbbells, "acidSplashParentObj", splashes,
+				"dumbbellBaseObj", dumbbell, "coinBaseObj", coinBase, "bombBaseObj", bomb, "enemyDeathObj", death,
 				"acidSplashBaseObj", splash, "niceBaseObj", nice, "scorePlusUiBaseObj", scorePlus, "shadowObj", shadow,
 				"skillObj", skill, "skillCharaObj", skillChara, "uiParent", hud, "pauseButton", pause, "niceGuideObj", niceGuide);
-			Add<EnemyManager>(managers, "enemyBaseObj", enemy, "enemySprites", enemySprites);
-			Add<GroundManager>(managers, "groundMoveObj", groundBody, "groundMoveColiderObj", ground, "groundShakeObj", groundShake,
+			Add<EnemyManager>(root, "enemyBaseObj", enemy, "enemySprites", enemySprites);
+			Add<GroundManager>(root, "groundMoveObj", groundBody, "groundMoveColiderObj", ground, "groundShakeObj", groundShake,
 				"characterObj", hero, "groundUpBright", groundUpBright, "groundUpAnimation", Add<uTweener>(groundUp),
 				"groundUpAnimationAlpha", Add<uTweenAlpha>(groundUp), "groundDownAnimation", Add<uTweener>(groundDown),
 				"groundDownAnimationAlpha", Add<uTweenAlpha>(groundDown));
-			Add<PlayerManager>(managers, "playerObj", hero, "playerDirectionObj", direction, "pressScallerObj", press,
-				"pressColliderObj", pressCollider, "sweetObject", sweat);
-			Add<ExpManager>(managers, "levelLabel", level, "levelMaxObj", levelMax, "levelUpObj", levelUp, "levelUpObjParent", effects);
-			Add<SkillManager>(managers, "sliderObj", gauge, "skillLabel", skillLabel, "gaugeImage", gaugeFill);
-			Add<ComboManager>(managers, "comboParentObj", combo, "comboLabel", comboLabel, "comboAnimations", comboAnimations);
-			Add<ScoreManager>(managers, "scoreLabel", score);
-			Add<CoinLabelManager>(managers, "coinLabel", coin);
-			Add<CharacterAnimatorController>(managers, "playerAnimator", heroAnimator, "walkImages", walk, "attackImages", attack);
-			MainGameManager main = managers.GetComponent<MainGameManager>();
-			retire.AddComponent<Button>().onClick.AddListener(main.SuicidePlayer);
+			Add<PlayerManager>(root, "playerObj", hero, "playerDirectionObj", direction, "pressScallerObj", press,
+				"pressColliderObj", pressCollider, "sweetObject", sweat, "accelerationCoefficient", 3000f);
+			Add<ExpManager>(root, "levelLabel", level, "levelMaxObj", levelMax, "levelUpObj", levelUp, "levelUpObjParent", effects);
+			Add<SkillManager>(root, "sliderObj", gauge, "skillLabel", skillLabel, "gaugeImage", gaugeFill);
+			Add<ComboManager>(root, "comboParentObj", combo, "comboLabel", comboLabel, "comboAnimations", comboAnimations);
+			Add<ScoreManager>(root, "scoreLabel", score);
+			Add<CoinLabelManager>(root, "coinLabel", coin);
+			Add<CharacterAnimatorController>(root, "playerAnimator", heroAnimator, "walkImages", walk, "attackImages", attack);
+			// retire: closes the pause panel and sinks the ground under the hero
+			Add<Button_Pause>(Btn("Retire", pausePanel, main.SuicidePlayer).gameObject, "pausePanel", pausePanel);
 
 			Prefab("Screen/Main/Main_2000", root);
 		}
@@ -146,12 +143,12 @@ namespace Host
 			return obj;
 		}
 
-		// A falling object: image, trigger collider, a light body that the scripts push and let fall, tagged as its name.
+		// A falling object: image, trigger collider, a body that the scripts push and let fall, tagged as its name.
 		static GameObject Spawned(string name, GameObject parent)
 		{
 			GameObject obj = Zone(name, parent, 0, 650, true, name);
 			Add<Image>(obj);
-			Add<Rigidbody>(obj, "mass", SpawnedMass, "drag", 1f, "useGravity", false);
+			Add<Rigidbody>(obj, "drag", 1f, "useGravity", false);
 			return obj;
 		}
 
@@ -159,7 +156,7 @@ namespace Host
 		{
 			GameObject half = Obj(name, parent);
 			Add<Image>(half);
-			Add<Rigidbody>(half, "useGravity", false);
+			Add<Rigidbody>(half);
 			Add<uTweenAlpha>(half);
 			return half;
 		}

@@ -27,7 +27,7 @@ namespace Host
 			GameObject newScore = Obj("NewScore", result, false);
 			Text bestScore = Label("BestScoreLabel", result);
 			Text coin = Label("CoinLabel", result);
-			Add<PageFlowButton>(Obj("RetryButton", result), "nextSceenId", "2000", "flowLogic", Asset("FlowLogic_3000"));
+			Add<PageFlowButton>(Obj("RetryButton", result), "nextSceenId", "2000", "flowLogic", Logic("FlowLogic_3000"));
 			Button gacha = PopupButton("GachaButton", result, "Gacha");
 			Button gift = PopupButton("GiftButton", result, "Gift");
 			GameObject take = Obj("Take", gift.gameObject);
@@ -99,8 +99,8 @@ namespace Host
 			Set(view, "eggOpenAnime", Anim(eggOpen, 1f));
 			Set(view, "characterJumpAnime", Anim(jump, 0.5f));
 			Set(view, "jumpImage", Child<Image>("JumpImage", jump));
-			Set(view, "characterSweatAnime", Add<Animator>(sweat, "clip", Clip(1f)));
-			Set(view, "walkImages", new[] { Child<Image>("Walk1", sweat), Child<Image>("Walk2", sweat), Child<Image>("Walk3", sweat) });
+			Set(view, "characterSweatAnime", Add<Animator>(sweat, "clip", Clip("sweat", 1f)));
+			Set(view, "walkImages", new[] { Child<Image>("Walk", sweat), Child<Image>("Walk", sweat), Child<Image>("Walk", sweat) });
 			Set(view, "uiDropObj", uiDrop);
 			Set(view, "newCharacterObj", Obj("New", gacha));
 			Set(view, "retryButton", retry.gameObject);
@@ -140,31 +140,17 @@ namespace Host
 			return button;
 		}
 
-		public static Animation Anim(GameObject obj, float seconds)
+		// An Animation that plays a clip of that length when enabled.
+		static Animation Anim(GameObject obj, float seconds)
 		{
-			return Add<Animation>(obj, "clip", Clip(seconds));
-		}
-
-		static AnimationClip Clip(float seconds)
-		{
-			return new AnimationClip { length = seconds };
-		}
-
-		static TextAsset Asset(string name)
-		{
-			return new TextAsset("") { name = name };
-		}
-
-		public static Sprite Blank(string name)
-		{
-			return Resources.Load<Sprite>("Blank/" + name);
+			return Add<Animation>(obj, "clip", Clip(obj.name, seconds));
 		}
 
 		// One blank sprite per egg colour (White, Pink, Black, Red, Gold).
 		static Sprite[] Sprites(string name)
 		{
 			Sprite[] sprites = new Sprite[5];
-			for (int i = 0; i < sprites.Length; i++) sprites[i] = Blank(name + i);
+			for (int i = 0; i < sprites.Length; i++) sprites[i] = Art(name + i);
 			return sprites;
 		}
 	}

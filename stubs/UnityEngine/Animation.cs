@@ -42,7 +42,6 @@ namespace UnityEngine
 			if (on) play.Play();
 			return on;
 		}
-		public void Stop() => play.playing = false;
 		internal override void Enabled() => play.Play();
 		internal override void Disabled() => play.playing = false;
 	}

@@ -5,8 +5,6 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		public AudioClip() { }
-		public AudioClip(string name) { this.name = name; } // the stand-in's own
 	}
 
 	public class AudioSource : Behaviour

@@ -13,7 +13,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float FrameTime = 1f / 60f;
+		internal const float FrameTime = 1f / 60f;
 		public static TextWriter Output { get; set; } = Console.Out;
 		public static void Print(string line) => Output.WriteLine(line);
 
@@ -34,13 +34,19 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject g in objects) g.destroyed = true;
-			foreach (Object o in resources.Values) if (o is GameObject g) foreach (GameObject x in Tree(g)) x.destroyed = true;
+			foreach (GameObject g in objects) Kill(g);
+			foreach (Object o in resources.Values) if (o is GameObject g) foreach (GameObject x in Tree(g)) Kill(x);
 			objects.Clear(); resources.Clear(); loaded.Clear(); doomed.Clear(); routines.Clear();
 			frame = 0; time = realtime = fixedTime = 0; deltaTime = 0; timeScale = 1f;
 			Input.acceleration = Vector3.zero;
 			Building = true;
 			PlayerPrefs.Forget();
+		}
+
+		static void Kill(GameObject g)
+		{
+			g.destroyed = true;
+			foreach (Component c in g.comps) c.destroyed = true;
 		}
 
 		public static void LoadScene()
@@ -206,7 +212,7 @@ namespace UnityEngine
 			string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*").FirstOrDefault() : null;
 			if (file != null && type.IsAssignableFrom(typeof(TextAsset))) o = new TextAsset(name, File.ReadAllText(file));
-			else if (type == typeof(Sprite) || type == typeof(Texture) || type == typeof(Texture2D) || type == typeof(AudioClip))
+			else if (type == typeof(Sprite) || type == typeof(Texture) || type == typeof(AudioClip))
 			{
 				o = (Object)Activator.CreateInstance(type);
 				o.name = name;
@@ -315,7 +321,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, GameObject parent, Dictionary<object, object> map, List<GameObject> made)
 		{
-			GameObject g = new GameObject(src.name, false) { tag = src.tag, layer = src.layer, self = src.self, hideFlags = src.hideFlags };
+			GameObject g = new GameObject(src.name, false) { tag = src.tag, self = src.self, hideFlags = src.hideFlags };
 			map[src] = g;
 			made.Add(g);
 			Transform s = src.transform, t = g.transform;

@@ -11,9 +11,7 @@ namespace UnityEngine
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool inScene)
 		{
@@ -35,8 +33,6 @@ namespace UnityEngine
 			Engine.Refresh(this);
 		}
 
-		public bool CompareTag(string tag) => this.tag == tag;
-
 		internal void Attach(Component c) { c.go = this; comps.Add(c); }
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
@@ -52,34 +48,22 @@ namespace UnityEngine
 			foreach (Component c in comps) if (c is T t) return t;
 			return default;
 		}
-		public Component GetComponent(Type type) => comps.Find(type.IsInstanceOfType);
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
 			foreach (Component c in comps) if (c is T t) list.Add(t);
 			return list.ToArray();
 		}
+		// Unlike Unity, inactive children are searched too.
 		public T GetComponentInChildren<T>()
 		{
-			T[] all = GetComponentsInChildren<T>(true);
-			return all.Length > 0 ? all[0] : default;
-		}
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			List<T> list = new List<T>();
-			Collect(list, includeInactive);
-			return list.ToArray();
-		}
-		void Collect<T>(List<T> list, bool includeInactive)
-		{
-			if (!includeInactive && !activeInHierarchy) return;
-			list.AddRange(GetComponents<T>());
-			foreach (Transform child in transform.kids.ToArray()) child.go.Collect(list, includeInactive);
+			foreach (GameObject g in Engine.Tree(this)) if (g.GetComponent<T>() is T found) return found;
+			return default;
 		}
 		public T GetComponentInParent<T>()
 		{
 			for (Transform t = transform; t != null; t = t.p)
-				if (t.go.GetComponent<T>() is T found && found != null) return found;
+				if (t.go.GetComponent<T>() is T found) return found;
 			return default;
 		}
 
@@ -90,7 +74,6 @@ namespace UnityEngine
 			foreach (Component c in comps.ToArray())
 				if (c is MonoBehaviour mb) Engine.Call(mb, methodName, value);
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
 		public static GameObject Find(string name)
 		{

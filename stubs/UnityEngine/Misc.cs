@@ -3,7 +3,6 @@
 // SpriteRenderer/TextMesh (hold their values; nothing is drawn).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text.Json;
 
@@ -12,11 +11,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime => Engine.inFixed ? Engine.FrameTime : Engine.deltaTime;
-		public static float unscaledDeltaTime => Engine.FrameTime;
-		public static float fixedDeltaTime => Engine.FrameTime;
 		public static float time => (float)Engine.time;
 		public static float realtimeSinceStartup => (float)Engine.realtime;
-		public static int frameCount => Engine.frame;
 		public static float timeScale { get => Engine.timeScale; set => Engine.timeScale = value; }
 	}
 
@@ -116,13 +112,6 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 		public Texture() { }
-		public Texture(string name) { this.name = name; }
-	}
-
-	public class Texture2D : Texture
-	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { }
 	}
 
 	public class TextAsset : Object

@@ -2,7 +2,6 @@
 // (plain C# objects; the lifecycle messages are sent by Engine).
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -27,14 +26,6 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object => (T)Engine.FindObjectOfType(typeof(T));
 		public static T Instantiate<T>(T original) where T : Object => Engine.Instantiate(original, null, true);
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays = false) where T : Object => Engine.Instantiate(original, parent, worldPositionStays);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
-		{
-			T copy = Engine.Instantiate(original, parent, true);
-			Transform t = copy is GameObject g ? g.transform : ((Component)(object)copy).transform;
-			t.position = position;
-			t.eulerAngles = rotation.eulerAngles;
-			return copy;
-		}
 	}
 
 	public class Component : Object
@@ -44,14 +35,9 @@ namespace UnityEngine
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string tag) => go.tag == tag;
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
 		internal virtual void Sync() { }
 	}
 
@@ -60,7 +46,6 @@ namespace UnityEngine
 		bool isEnabled = true;
 		internal bool awoken, on;
 		public bool enabled { get => isEnabled; set { if (isEnabled == value) return; isEnabled = value; Sync(); } }
-		public bool isActiveAndEnabled => isEnabled && go.activeInHierarchy;
 
 		// Awake once its object is live, then OnEnable/OnDisable as (object live && enabled) changes.
 		internal override void Sync()
@@ -82,9 +67,6 @@ namespace UnityEngine
 		internal override void Enabled() => Engine.Call(this, "OnEnable");
 		internal override void Disabled() => Engine.Call(this, "OnDisable");
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(c => c.routine == routine);
-		public void StopAllCoroutines() => Engine.StopCoroutines(c => c.owner == this);
 	}
 
 	public class YieldInstruction { }

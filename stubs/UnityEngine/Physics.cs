@@ -6,39 +6,30 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
-		Vector3 acceleration, impulse, angularAcceleration, angularImpulse;
+		static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
+		const float angularDrag = 0.05f;
+		Vector3 acceleration, impulse, angularAcceleration, angularImpulse, angularVelocity;
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
-		public float mass { get; set; } = 1f;
 		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
 		public bool useGravity { get; set; } = true;
-		public bool isKinematic { get; set; }
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			if (mode == ForceMode.Force) acceleration += force / mass;
-			else if (mode == ForceMode.Acceleration) acceleration += force;
-			else if (mode == ForceMode.Impulse) impulse += force / mass;
+			if (mode == ForceMode.Force || mode == ForceMode.Acceleration) acceleration += force; // mass 1
 			else impulse += force;
 		}
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
+		public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force)
 		{
-			if (mode == ForceMode.Force || mode == ForceMode.Acceleration) angularAcceleration += torque;
-			else angularImpulse += torque;
+			if (mode == ForceMode.Force || mode == ForceMode.Acceleration) angularAcceleration += new Vector3(x, y, z); // inertia 1
+			else angularImpulse += new Vector3(x, y, z);
 		}
-		public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddTorque(new Vector3(x, y, z), mode);
 
 		internal void Simulate(float dt)
 		{
-			if (!isKinematic)
-			{
-				velocity = (velocity + acceleration * dt + impulse + (useGravity ? gravity * dt : Vector3.zero)) / (1 + drag * dt);
-				angularVelocity = Vector3.ClampMagnitude((angularVelocity + angularAcceleration * dt + angularImpulse) / (1 + angularDrag * dt), 7f);
-				transform.position += velocity * dt;
-				transform.eulerAngles += angularVelocity * (dt * Mathf.Rad2Deg);
-			}
+			velocity = (velocity + acceleration * dt + impulse + (useGravity ? gravity * dt : Vector3.zero)) / (1 + drag * dt);
+			angularVelocity = Vector3.ClampMagnitude((angularVelocity + angularAcceleration * dt + angularImpulse) / (1 + angularDrag * dt), 7f);
+			transform.position += velocity * dt;
+			transform.eulerAngles += angularVelocity * (dt * 57.29578f); // radians to degrees
 			acceleration = impulse = angularAcceleration = angularImpulse = Vector3.zero;
 		}
 	}
@@ -47,15 +38,11 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
-		public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
 	}
 
 	public class Collision
 	{
-		internal Collision(Collider other) { collider = other; }
-		public Collider collider { get; }
-		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
-		public Rigidbody rigidbody => collider.attachedRigidbody;
+		internal Collision(Collider other) { gameObject = other.gameObject; }
+		public GameObject gameObject { get; }
 	}
 }

@@ -22,10 +22,8 @@ namespace UnityEngine
 			get => p == null ? localEulerAngles : p.eulerAngles + localEulerAngles;
 			set => localEulerAngles = p == null ? value : value - p.eulerAngles;
 		}
-		public Quaternion rotation { get => Quaternion.Euler(eulerAngles); set => eulerAngles = value.eulerAngles; }
-		public Quaternion localRotation { get => Quaternion.Euler(localEulerAngles); set => localEulerAngles = value.eulerAngles; }
 
-		public Transform parent { get => p; set => SetParent(value); }
+		public Transform parent => p;
 		public void SetParent(Transform parent, bool worldPositionStays = true)
 		{
 			Vector3 pos = position, angles = eulerAngles;
@@ -54,7 +52,6 @@ namespace UnityEngine
 			for (int i = 0; i < kids.Count; i++) yield return kids[i];
 		}
 		public Vector3 InverseTransformPoint(Vector3 position) => position - this.position;
-		public Vector3 TransformPoint(Vector3 position) => position + this.position;
 	}
 
 	public class RectTransform : Transform

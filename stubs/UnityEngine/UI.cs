@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase
 	{
 		internal List<Delegate> calls = new List<Delegate>();
-		public void RemoveAllListeners() => calls.Clear();
 		internal UnityEventBase Copy(Func<Delegate, Delegate> rebind)
 		{
 			UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(GetType(), true);
@@ -26,21 +25,18 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) => calls.Add(call);
-		public void RemoveListener(UnityAction call) => calls.Remove(call);
 		public void Invoke() { foreach (UnityAction call in calls.ToArray()) call(); }
 	}
 
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) => calls.Add(call);
-		public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
 		public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in calls.ToArray()) call(arg0); }
 	}
 
 	public class UnityEvent<T0, T1> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0, T1> call) => calls.Add(call);
-		public void RemoveListener(UnityAction<T0, T1> call) => calls.Remove(call);
 		public void Invoke(T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> call in calls.ToArray()) call(arg0, arg1); }
 	}
 }
@@ -54,8 +50,7 @@ namespace UnityEngine.UI
 {
 	public class Font : Object
 	{
-		public Font() { }
-		public Font(string name) { this.name = name; }
+		public Font(string name) { this.name = name; } // the stand-in's own
 	}
 
 	public class Graphic : UIBehaviour
@@ -75,7 +70,6 @@ namespace UnityEngine.UI
 		public Sprite sprite { get; set; }
 		public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
 		public int fillOrigin { get; set; }
-		public float fillAmount { get; set; } = 1f;
 	}
 
 	public class RawImage : Graphic
