@@ -15,7 +15,8 @@ namespace Host
 		const string Usage = "usage: wait S | tap NAME[#N] | hold NAME[#N] S | tilt X | touch A B | leave A B | pause | resume | show | quit";
 		static readonly string[] ShownParents = { "UIScreenParent", "BGScreenParent", "MainScreenParent", "UIPopupParent" };
 
-		public static GameHost Start(string saveDir, SystemLanguage language = SystemLanguage.English, int seed = 1)
+		// setup runs after the scene is built and before it loads: the inspector's part (e.g. DebugManager's switches).
+		public static GameHost Start(string saveDir, SystemLanguage language = SystemLanguage.English, int seed = 1, System.Action setup = null)
 		{
 			Engine.Reset();
 			Engine.PersistentDataPath = saveDir;
@@ -26,6 +27,7 @@ namespace Host
 			GameField.Register();
 			TitlePopups.Register();
 			ResultPopups.Register();
+			if (setup != null) setup();
 			Engine.LoadScene();
 			Engine.Step();
 			return new GameHost();
