@@ -16,7 +16,8 @@ public class EnemyData
 	// 倒した時の経験値(スコアにも加算)
 	public int exp;
 
-	public EnemyData(int spawnLv, int enemyId, SpawnPattern spawnCoef, int life = 1)
+	// 表の1列目が敵Id、2列目が出現レベル(レベル11-20の行は2列目にしかない)
+	public EnemyData(int enemyId, int spawnLv, SpawnPattern spawnCoef, int life = 1)
 	{
 		this.spawnLv = spawnLv;
 		this.enemyId = enemyId;
