@@ -1,9 +1,9 @@
 // Builds the game field screen Screen/Main/Main_2000: the field (hero with its tagged colliders, ground, acid, zones, walls),
 // the spawn parents and templates, the HUD with the pause button and panel, the tutorial demo with its tap-to-start button,
-// and the game-field managers wired to them. Local positions in the game's units: screen centre 0, hero on the ground top
-// at -250, enemies spawned at 650, acid at -560. The Rigidbody stand-in's gravity is -9.81 in these units, so the spawn push
-// (enemyMoveForce, ForceMode.Force on mass 1) is set to drop an enemy past the hero in 1.5 s (0.9 s for the skill's), and
-// the tilt's acceleration (accelerationCoefficient) to move the hero up to 450 a second.
+// and the game-field managers wired to them. Local positions in the game's pixel units: screen centre 0, hero on the ground
+// top at -250, enemies spawned at 650, acid at -560. The root has the canvas's scale 0.01, so physics runs in world units:
+// the hero's drag 30 keeps the tutorial's walks (30 m/s²) inside the walls, its accelerationCoefficient 150 lets a full tilt
+// cross the field in about 4 s, and the skill's push drops its enemies onto the hero in the 0.9 s before they are killed.
 using UnityEngine;
 using UnityEngine.UI;
 using uTools;
@@ -16,6 +16,7 @@ namespace Host
 		public static void Register()
 		{
 			GameObject root = Obj("Main_2000");
+			root.transform.localScale = Vector3.one * 0.01f;
 
 			// the field
 			GameObject field = Obj("Field", root);
@@ -43,7 +44,7 @@ namespace Host
 
 			// the hero: direction > press scaler > body with the walk and attack frames
 			GameObject hero = Zone("Hero", field, 0, -250, false, "Hero");
-			Add<Rigidbody>(hero, "useGravity", false, "drag", 2f);
+			Add<Rigidbody>(hero, "useGravity", false, "drag", 30f);
 			Zone("HeroAttack", hero, 0, 40, true, "HeroAttack");
 			Zone("HeroBottom", hero, 0, -40, true, "HeroBottom");
 			Zone("HeroDanger", hero, 0, -70, true, "HeroDanger");
@@ -105,7 +106,7 @@ namespace Host
 			// the managers, on the root: their Start comes before the tutorial's (which then lowers the ground a step)
 			Sprite[] enemySprites = new Sprite[21];
 			for (int i = 0; i < enemySprites.Length; i++) enemySprites[i] = Art("Enemy/enemy" + i);
-			MainGameManager main = Add<MainGameManager>(root, "enemyMoveForce", 70000f, "useSkillEnemyMoveForce", 90000f,
+			MainGameManager main = Add<MainGameManager>(root, "useSkillEnemyMoveForce", 600f,
 				"enemyParentObj", enemies, "effectParentObj", effects, "dumbellParentObj", dumbbells, "acidSplashParentObj", splashes,
 				"dumbbellBaseObj", dumbbell, "coinBaseObj", coinBase, "bombBaseObj", bomb, "enemyDeathObj", death,
 				"acidSplashBaseObj", splash, "niceBaseObj", nice, "scorePlusUiBaseObj", scorePlus, "shadowObj", shadow,
@@ -116,7 +117,7 @@ namespace Host
 				"groundUpAnimationAlpha", Add<uTweenAlpha>(groundUp), "groundDownAnimation", Add<uTweener>(groundDown),
 				"groundDownAnimationAlpha", Add<uTweenAlpha>(groundDown));
 			Add<PlayerManager>(root, "playerObj", hero, "playerDirectionObj", direction, "pressScallerObj", press,
-				"pressColliderObj", pressCollider, "sweetObject", sweat, "accelerationCoefficient", 3000f);
+				"pressColliderObj", pressCollider, "sweetObject", sweat, "accelerationCoefficient", 150f);
 			Add<ExpManager>(root, "levelLabel", level, "levelMaxObj", levelMax, "levelUpObj", levelUp, "levelUpObjParent", effects);
 			Add<SkillManager>(root, "sliderObj", gauge, "skillLabel", skillLabel, "gaugeImage", gaugeFill);
 			Add<ComboManager>(root, "comboParentObj", combo, "comboLabel", comboLabel, "comboAnimations", comboAnimations);

@@ -75,6 +75,7 @@ public class GameplayTests : HostTest
 	public void StartClosesTheTitleShowsSavedCoinsClearsTheNewMarkAndPlays()
 	{
 		StartAtTitle(setup: Save(42, 1, "0,1", "1"));
+		Do("wait 3");
 		float x = HeroX;
 		Do("tilt 0.2", "wait 0.5");
 		Assert.InRange(HeroX - x, -15, 15);
@@ -90,7 +91,7 @@ public class GameplayTests : HostTest
 		Assert.Equal("0", Text("ScoreLabel"));
 		Assert.Equal("", PlayerPrefs.GetString("NewCharacter"));
 		Do("wait 0.5");
-		Assert.True(HeroX > x + 40);
+		Assert.True(HeroX > x + 15);
 	}
 
 	[Fact]
@@ -104,17 +105,20 @@ public class GameplayTests : HostTest
 		Assert.InRange(HeroX - x, -1, 1);
 		Assert.Equal(facing, Facing("HeroDirection"));
 		Do("tilt -0.2", "wait 0.5");
-		Assert.True(HeroX < x - 30);
+		Assert.True(HeroX < x - 15);
 		Assert.Equal(0f, Facing("HeroDirection"));
 		Assert.Equal(0f, Facing("HeroPress"));
 		Do("tilt 0.2", "wait 1");
-		Assert.True(Vx > 100);
+		Assert.True(Vx > 0.5f);
 		Assert.Equal(180f, Facing("HeroDirection"));
 		Assert.Equal(180f, Facing("HeroPress"));
 		Do("tilt 1", "wait 3");
-		Assert.InRange(Vx, 440, 450.1f);
+		Assert.InRange(Vx, 1.49f, 1.5001f);
 		Do("touch Hero WallRight", "wait 0.034");
-		Assert.InRange(Vx, -700, -600);
+		Assert.InRange(Vx, -0.8f, -0.65f);
+		Find("Hero").GetComponent<Rigidbody>().velocity = Vector3.right * 1000;
+		Do("wait 0.017");
+		Assert.InRange(Vx, 460, 475);
 	}
 
 	[Fact]
@@ -156,8 +160,10 @@ public class GameplayTests : HostTest
 		Aim(100).GetComponent<ViewEnemyData>().enemyData.life = 2;
 		string bounce = Do("touch Enemy HeroAttack", "wait 0.1");
 		Assert.Contains("se_attack_bounce", bounce);
+		Assert.True(Find("Enemy").GetComponent<Rigidbody>().velocity.y > 0);
 		Assert.Equal(1, Find("Enemy").GetComponent<ViewEnemyData>().enemyData.life);
 		Assert.Equal(1, I<ComboManager>().combo);
+		Do("wait 1");
 		float ground = GroundY;
 		Do("touch Enemy HeroAttack", "wait 0.02");
 		Assert.Empty(Kids("Enemies", "Enemy"));

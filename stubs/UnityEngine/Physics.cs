@@ -1,5 +1,6 @@
 // Stand-in for Unity's Rigidbody (integrates forces, gravity and drag into the transform each fixed step; no collision
-// detection), Collider and Collision (contacts come from Engine.Contact).
+// detection), Collider and Collision (contacts come from Engine.Contact). Physics runs in world units (gravity 9.81 m/s²,
+// forces, drag, velocity); the ancestors' scale (the canvas's, about 0.01) converts a step into the field's pixel units.
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
@@ -28,7 +29,9 @@ namespace UnityEngine
 		{
 			velocity = (velocity + acceleration * dt + impulse + (useGravity ? gravity * dt : Vector3.zero)) / (1 + drag * dt);
 			angularVelocity = Vector3.ClampMagnitude((angularVelocity + angularAcceleration * dt + angularImpulse) / (1 + angularDrag * dt), 7f);
-			transform.position += velocity * dt;
+			float scale = 1;
+			for (Transform t = transform.parent; t != null; t = t.parent) scale *= t.localScale.x;
+			transform.position += velocity * (dt / scale);
 			transform.eulerAngles += angularVelocity * (dt * 57.29578f); // radians to degrees
 			acceleration = impulse = angularAcceleration = angularImpulse = Vector3.zero;
 		}
