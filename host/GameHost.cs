@@ -19,6 +19,7 @@ namespace Host
 		public static GameHost Start(string saveDir, SystemLanguage language = SystemLanguage.English, int seed = 1, System.Action setup = null)
 		{
 			Engine.Reset();
+			inBackground = false;
 			Engine.PersistentDataPath = saveDir;
 			Engine.SystemLanguage = language;
 			Random.InitState(seed);
@@ -47,15 +48,21 @@ namespace Host
 		{
 			string verb = args.Length > 0 ? args[0] : "";
 			float number;
-			if (verb == "wait" && args.Length == 2 && Number(args[1], out number)) Engine.Run(number);
+			if (verb == "wait" && args.Length == 2 && Number(args[1], out number))
+			{
+				if (inBackground) Engine.Print("the app is in the background: no frames run until resume");
+				else Engine.Run(number);
+			}
 			else if (verb == "tap" && args.Length == 2) Press(args[1], 0);
 			else if (verb == "hold" && args.Length == 3 && Number(args[2], out number)) Press(args[1], number);
 			else if (verb == "tilt" && args.Length == 2 && Number(args[1], out number)) Input.acceleration = new Vector3(number, 0, 0);
 			else if ((verb == "touch" || verb == "leave") && args.Length == 3) Contact(args[1], args[2], verb == "touch");
-			else if ((verb == "pause" || verb == "resume") && args.Length == 1) Engine.ApplicationPause(verb == "pause");
+			else if ((verb == "pause" || verb == "resume") && args.Length == 1) Engine.ApplicationPause(inBackground = verb == "pause");
 			else if (verb == "show" && args.Length == 1) Show();
 			else if (verb != "quit" || args.Length != 1) Engine.Print(Usage);
 		}
+
+		static bool inBackground;
 
 		static bool Number(string text, out float value)
 		{
@@ -84,6 +91,14 @@ namespace Host
 				Engine.Print(obj.name + " is not interactable");
 				return;
 			}
+			// the topmost popup covers the screens and popups under it; the title's TopUI leaves the field's tap-to-start free
+			Transform popups = GameObjectManager.GetUiPopupParentObj().transform, top = null;
+			for (int i = 0; i < popups.childCount; i++) if (popups.GetChild(i).gameObject.activeSelf) top = popups.GetChild(i);
+			if (top != null && top.name != "TopUI" && !IsUnder(obj.transform, top))
+			{
+				Engine.Print(obj.name + " is covered by " + top.name);
+				return;
+			}
 			ButtonBase[] buttons = obj.GetComponents<ButtonBase>();
 			foreach (ButtonBase button in buttons) button.OnPress(true);
 			if (seconds > 0) Engine.Run(seconds);
@@ -93,6 +108,12 @@ namespace Host
 			if (uiButton != null) uiButton.onClick.Invoke();
 			Toggle toggle = obj.GetComponent<Toggle>();
 			if (toggle != null) toggle.isOn = !toggle.isOn;
+		}
+
+		static bool IsUnder(Transform node, Transform parent)
+		{
+			for (; node != null; node = node.parent) if (node == parent) return true;
+			return false;
 		}
 
 		static void Contact(string a, string b, bool enter)

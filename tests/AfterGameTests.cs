@@ -48,7 +48,8 @@ public class AfterGameTests : HostTest
 		Assert.Contains("GiftButton [button]", shown);
 		Assert.NotNull(Find("Take"));
 
-		Do("tap OmotenashiClose", "tap RetryButton", "wait 8");
+		CloseAchievements();
+		Do("tap RetryButton", "wait 8");
 		over = Play();
 		Assert.DoesNotContain("submitted", over);
 		Assert.DoesNotContain("jg_fanfare", over);

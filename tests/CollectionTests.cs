@@ -80,10 +80,12 @@ public class CollectionTests : HostTest
 		Assert.False(ViewTop.Instance.characterSelectButtonAnimations[0].enabled);
 		Save.SaveCoin(100);
 		Play();
+		CloseAchievements();
 		Do("tap GachaButton", "wait 0.1");
 		CharacterData won = ViewGacha.Instance.choiceCharacterData;
 		Assert.True(CharacterManager.IsNewCharacter(won.characterType));
-		Do("tap GachaClose", "tap RetryButton", "wait 1");
+		for (Do("wait 2"); Find("GachaClose") == null; Do("wait 4")) Do("tap Egg");
+		Do("tap GachaClose", "wait 0.1", "tap RetryButton", "wait 1");
 		Assert.True(ViewTop.Instance.characterSelectButtonAnimations[0].enabled);
 
 		Do("wait 7");
@@ -168,6 +170,7 @@ public class CollectionTests : HostTest
 	{
 		Save.SaveGameOverCount(gameOvers - 1);
 		Play();
+		CloseAchievements();
 		Do("tap RetryButton", "wait 1");
 		bool asked = Find("ReviewMe") != null && Find("TopUI") != null;
 		Do("wait 7");

@@ -41,6 +41,12 @@ public abstract class HostTest : IDisposable
 		return Do("wait 15");
 	}
 
+	// Closes the achievement popups that cover the screen, one after another, as a player does.
+	protected void CloseAchievements()
+	{
+		for (Do("wait 1"); Find("OmotenashiClose") != null; Do("wait 1")) Do("tap OmotenashiClose");
+	}
+
 	protected static GameObject Find(string name)
 	{
 		foreach (GameObject obj in Engine.SceneObjects) if (obj.name == name && obj.activeInHierarchy) return obj;
