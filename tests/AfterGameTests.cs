@@ -9,30 +9,14 @@ using Xunit;
 // issue 6: after the game, as a player runs it
 public class AfterGameTests : HostTest
 {
-	static SaveDataManager Save => SingletonBehaviour<SaveDataManager>.Instance;
-	static string Label(string name) => Find(name).GetComponent<Text>().text;
 	static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
-
-	// From the title: start, optional commands, fall into the acid, the result shows.
-	string Play(params string[] during)
-	{
-		Assert.Contains("sound: bgm_main", Do("tap TapToStart"));
-		Do(during);
-		return Do("touch HeroBottom Acid", "wait 1");
-	}
-
-	void Restart(Action setup = null)
-	{
-		Start(setup: setup);
-		Do("wait 12");
-	}
 
 	[Fact]
 	public void ResultShowsNewBestAndItsPopupOtherwiseTheScoreAndAchievements()
 	{
 		StartAtTitle();
 		Save.SaveCoin(99);
-		string over = Play("wait 4", "touch Enemy HeroAttack", "wait 1");
+		string over = PlayToResult("wait 4", "touch Enemy HeroAttack", "wait 1");
 		int best = Save.LoadBestScore();
 		Assert.True(best > 0);
 		Assert.Contains("googleplay: score " + best + " submitted", over);
@@ -50,7 +34,7 @@ public class AfterGameTests : HostTest
 
 		CloseAchievements();
 		Do("tap RetryButton", "wait 8");
-		over = Play();
+		over = PlayToResult();
 		Assert.DoesNotContain("submitted", over);
 		Assert.DoesNotContain("jg_fanfare", over);
 		Assert.Equal("0", Label("ScoreLabel"));
@@ -65,7 +49,7 @@ public class AfterGameTests : HostTest
 		StartAtTitle();
 		for (int i = 1; i <= 4; i++)
 		{
-			Play();
+			PlayToResult();
 			string retry = Do("tap RetryButton", "wait 1");
 			Assert.Equal(i == 3 ? 1 : 0, Count(retry, "unityads: show Finished"));
 			if (i == 3) Assert.True(retry.IndexOf("unityads: show") < retry.IndexOf("OmotenashiAchievement"));
@@ -101,7 +85,7 @@ public class AfterGameTests : HostTest
 	{
 		StartAtTitle(seed: 6);	// draws a white egg, then a red one
 		Save.SaveCoin(200);
-		Play();
+		PlayToResult();
 		Assert.True(ViewResult.Instance.gachaButtonAnimation.enabled);
 		Do("tap GachaButton", "wait 0.1");
 		Assert.Equal(100, Save.LoadCoin());
@@ -155,7 +139,7 @@ public class AfterGameTests : HostTest
 	public void FreeGiftGivesCoinsOnceThenShowsTheTimeToTheNext()
 	{
 		StartAtTitle();
-		Play();
+		PlayToResult();
 		Do("tap GiftButton", "wait 1.2", "tap Egg", "wait 2.5");
 		int got = int.Parse(Label("GetCoinLabel"));
 		Assert.InRange(got, 100, 150);
@@ -220,7 +204,7 @@ public class AfterGameTests : HostTest
 	{
 		StartAtTitle();
 		Gift(1, TimeSpan.FromSeconds(140));
-		Play();
+		PlayToResult();
 		Assert.Matches("^00:[34][0-9]$", Label("GiftTimeLabel"));
 		Assert.Contains("GiftButton is not interactable", Do("tap GiftButton"));
 	}
@@ -229,7 +213,7 @@ public class AfterGameTests : HostTest
 	public void AdMovieRewardsCoinsOnceAndStaysHiddenFiveMinutesAlsoAfterARestart()
 	{
 		StartAtTitle();
-		Play();
+		PlayToResult();
 		string played = Do("tap AdMovieButton", "wait 0.3");
 		Assert.Contains("adfurikun: play movie reward", played);
 		Assert.Equal(3, Count(played, "sound: se_coin"));
@@ -240,7 +224,7 @@ public class AfterGameTests : HostTest
 		Assert.Null(Find("AdMovieButton"));
 
 		Restart();
-		Play();
+		PlayToResult();
 		Assert.Null(Find("AdMovieButton"));
 	}
 
@@ -249,11 +233,11 @@ public class AfterGameTests : HostTest
 	{
 		StartAtTitle();
 		Save.SaveAdsTime(TimeUtil.ToDateTimeToString(DateTime.UtcNow - TimeSpan.FromSeconds(290)));
-		Play();
+		PlayToResult();
 		Assert.Null(Find("AdMovieButton"));
 		Save.SaveAdsTime(TimeUtil.ToDateTimeToString(DateTime.UtcNow - TimeSpan.FromSeconds(310)));
 		Do("tap RetryButton", "wait 8");
-		Play();
+		PlayToResult();
 		Assert.NotNull(Find("AdMovieButton"));
 
 		UnityEngine.Object.FindObjectOfType<AdfurikunMovieRewardUtility>().setMovieRewardSrcObject(null);
@@ -267,7 +251,7 @@ public class AfterGameTests : HostTest
 	public void NativeAdLoadsOnTheResultDummyPanelInDummyModeNothingInOfficialMode()
 	{
 		StartAtTitle();
-		Assert.Contains("audiencenetwork: native ad loaded", Play());
+		Assert.Contains("audiencenetwork: native ad loaded", PlayToResult());
 		string shown = Do("show");
 		Assert.Contains("AdTitle: Test Ad", shown);
 		Assert.Contains("AdSocialContext: Audience Network", shown);
@@ -278,12 +262,12 @@ public class AfterGameTests : HostTest
 		Assert.Null(Find("DummyAd"));
 
 		Restart(() => AdManager.Instance.adVisibleMode = AdManager.AdMode.Dummy);
-		Assert.DoesNotContain("audiencenetwork", Play());
+		Assert.DoesNotContain("audiencenetwork", PlayToResult());
 		Assert.NotNull(Find("DummyAd"));
 		Assert.Null(Find("NativeAdPanel"));
 
 		Restart(() => DebugManager.Instance.isOfficialMode = true);
-		Assert.DoesNotContain("audiencenetwork", Play());
+		Assert.DoesNotContain("audiencenetwork", PlayToResult());
 		Assert.Null(Find("DummyAd"));
 		Assert.Null(Find("NativeAdPanel"));
 		Assert.NotNull(Find("NativeAd"));

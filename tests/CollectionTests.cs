@@ -7,21 +7,6 @@ using Xunit;
 // issue 7: characters, achievements, review request and notifications, as a player runs them
 public class CollectionTests : HostTest
 {
-	static SaveDataManager Save => SingletonBehaviour<SaveDataManager>.Instance;
-	static string Label(string name) => Find(name).GetComponent<Text>().text;
-
-	string Play()
-	{
-		Assert.Contains("sound: bgm_main", Do("tap TapToStart"));
-		return Do("touch HeroBottom Acid", "wait 1");
-	}
-
-	void Restart(Action setup = null)
-	{
-		Start(setup: setup);
-		Do("wait 12");
-	}
-
 	static T[] Active<T>() where T : Component =>
 		Engine.SceneObjects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c != null).ToArray();
 
@@ -79,7 +64,7 @@ public class CollectionTests : HostTest
 		StartAtTitle();
 		Assert.False(ViewTop.Instance.characterSelectButtonAnimations[0].enabled);
 		Save.SaveCoin(100);
-		Play();
+		PlayToResult();
 		CloseAchievements();
 		Do("tap GachaButton", "wait 0.1");
 		CharacterData won = ViewGacha.Instance.choiceCharacterData;
@@ -89,7 +74,7 @@ public class CollectionTests : HostTest
 		Assert.True(ViewTop.Instance.characterSelectButtonAnimations[0].enabled);
 
 		Do("wait 7");
-		Play();
+		PlayToResult();
 		Assert.False(CharacterManager.IsNewCharacter(won.characterType));
 		Assert.Equal("", Save.LoadNewCharacter());
 		Do("tap RetryButton", "wait 1");
@@ -102,7 +87,7 @@ public class CollectionTests : HostTest
 		StartAtTitle();
 		Save.SaveGameOverCount(9);
 		foreach (int id in new[] { 1, 2, 3, 4 }) CharacterManager.Add(id);
-		string over = Play();
+		string over = PlayToResult();
 		Assert.Contains("googleplay: achievement unlocked achievement_7", over);
 		Assert.DoesNotContain("achievement_9", over);
 		Assert.Contains("sound: jg_fanfare", over);
@@ -169,7 +154,7 @@ public class CollectionTests : HostTest
 	bool ReviewAfterGameOver(int gameOvers)
 	{
 		Save.SaveGameOverCount(gameOvers - 1);
-		Play();
+		PlayToResult();
 		CloseAchievements();
 		Do("tap RetryButton", "wait 1");
 		bool asked = Find("ReviewMe") != null && Find("TopUI") != null;
@@ -216,7 +201,7 @@ public class CollectionTests : HostTest
 		Assert.DoesNotContain("フリーギフト", paused);
 		Assert.Contains("notification: cancelled all (2)", Do("resume"));
 
-		Play();
+		PlayToResult();
 		Do("tap GiftButton", "wait 1.2", "tap Egg", "wait 2.5");
 		paused = Do("pause");
 		Assert.Matches("\"フリーギフトが受け取れます！\" in 1(79|80) s", paused);

@@ -15,7 +15,7 @@ public class GameplayTests : HostTest
 		return Do("tap TapToStart");
 	}
 
-	static Action Save(int coin, int select = 0, string got = "0", string fresh = "") => () =>
+	static Action SaveBeforeBoot(int coin, int select = 0, string got = "0", string fresh = "") => () =>
 	{
 		PlayerPrefs.SetString("VerNo", "1.0.0");
 		PlayerPrefs.SetInt("Coin", coin);
@@ -74,7 +74,7 @@ public class GameplayTests : HostTest
 	[Fact]
 	public void StartClosesTheTitleShowsSavedCoinsClearsTheNewMarkAndPlays()
 	{
-		StartAtTitle(setup: Save(42, 1, "0,1", "1"));
+		StartAtTitle(setup: SaveBeforeBoot(42, 1, "0,1", "1"));
 		Do("wait 3");
 		float x = HeroX;
 		Do("tilt 0.2", "wait 0.5");
@@ -98,7 +98,7 @@ public class GameplayTests : HostTest
 	public void TiltMovesAndFacesTheHeroWithCappedSpeed()
 	{
 		// UsaCup: its data fixes the direction
-		Play(setup: Save(0, 41, "0,41"));
+		Play(setup: SaveBeforeBoot(0, 41, "0,41"));
 		Do("wait 2");
 		float x = HeroX, facing = Facing("HeroDirection");
 		Do("tilt 0.04", "wait 0.5");
@@ -210,7 +210,7 @@ public class GameplayTests : HostTest
 	[Fact]
 	public void CoinsAreTakenUpTo9999AndSavedAtGameOver()
 	{
-		Play(setup: Save(9998));
+		Play(setup: SaveBeforeBoot(9998));
 		for (int i = 0; i < 40 && Kids("Enemies", "Coin").Count < 2; i++) Do("wait 1");
 		Assert.Contains("sound: se_coin", Do("touch Coin HeroAttack", "wait 0.02"));
 		Assert.Equal("9999", Text("CoinLabel"));
@@ -405,7 +405,7 @@ public class GameplayTests : HostTest
 	[Fact]
 	public void GameOverIsSavedOnceSinksTheGroundByAcidAndRefusesPause()
 	{
-		Play(setup: Save(7));
+		Play(setup: SaveBeforeBoot(7));
 		Do("wait 7.5");
 		float ground = GroundY;
 		Assert.Contains("jg_gameover", Do("touch HeroBottom Acid", "tap PauseButton", "wait 0.02"));

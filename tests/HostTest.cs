@@ -41,6 +41,24 @@ public abstract class HostTest : IDisposable
 		return Do("wait 15");
 	}
 
+	protected static SaveDataManager Save => SingletonBehaviour<SaveDataManager>.Instance;
+	protected static string Label(string name) => Find(name).GetComponent<UnityEngine.UI.Text>().text;
+
+	// A later boot on the same save, up to the title.
+	protected void Restart(Action setup = null)
+	{
+		Start(setup: setup);
+		Do("wait 12");
+	}
+
+	// From the title: start, optional commands, fall into the acid, the result shows.
+	protected string PlayToResult(params string[] during)
+	{
+		Assert.Contains("sound: bgm_main", Do("tap TapToStart"));
+		Do(during);
+		return Do("touch HeroBottom Acid", "wait 1");
+	}
+
 	// Closes the achievement popups that cover the screen, one after another, as a player does.
 	protected void CloseAchievements()
 	{
