@@ -34,8 +34,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject g in objects) Kill(g);
-			foreach (Object o in resources.Values) if (o is GameObject g) foreach (GameObject x in Tree(g)) Kill(x);
+			foreach (GameObject g in objects) MarkDestroyed(g);
+			foreach (Object o in resources.Values) if (o is GameObject g) foreach (GameObject x in Tree(g)) MarkDestroyed(x);
 			objects.Clear(); resources.Clear(); loaded.Clear(); doomed.Clear(); routines.Clear();
 			frame = 0; time = realtime = fixedTime = 0; deltaTime = 0; timeScale = 1f;
 			Input.acceleration = Vector3.zero;
@@ -43,7 +43,8 @@ namespace UnityEngine
 			PlayerPrefs.Forget();
 		}
 
-		static void Kill(GameObject g)
+		// Reset's destroy: the object and its components compare equal to null, with no messages sent.
+		static void MarkDestroyed(GameObject g)
 		{
 			g.destroyed = true;
 			foreach (Component c in g.comps) c.destroyed = true;
