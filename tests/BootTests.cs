@@ -36,6 +36,7 @@ public class BootTests : HostTest
 		Assert.DoesNotContain("jg_fanfare", Do("wait 1.5"));
 
 		PlayerPrefs.SetString("VerNo", "0.9");
+		PlayerPrefs.Save();
 		Start();
 		Assert.Equal(0, SaveDataManager.Instance.LoadBestScore());
 		Assert.Equal("1.0.0", PlayerPrefs.GetString("VerNo"));

@@ -1,5 +1,5 @@
-// Stand-in for Unity's Time, Resources, PlayerPrefs (a JSON file in Application.persistentDataPath, written on every
-// change), Application, Screen, Input, Debug, Camera, the asset classes (Sprite, Texture, TextAsset: blank, named) and
+// Stand-in for Unity's Time, Resources, PlayerPrefs (a JSON file in Application.persistentDataPath, written by
+// Save as in Unity), Application, Screen, Input, Debug, Camera, the asset classes (Sprite, Texture, TextAsset: blank, named) and
 // SpriteRenderer/TextMesh (hold their values; nothing is drawn).
 using System;
 using System.Collections.Generic;
@@ -42,11 +42,11 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0f) => S.Floats.TryGetValue(key, out float v) ? v : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => S.Strings.TryGetValue(key, out string v) ? v : defaultValue;
 		public static bool HasKey(string key) => S.Ints.ContainsKey(key) || S.Floats.ContainsKey(key) || S.Strings.ContainsKey(key);
-		public static void SetInt(string key, int value) { Remove(key); S.Ints[key] = value; Save(); }
-		public static void SetFloat(string key, float value) { Remove(key); S.Floats[key] = value; Save(); }
-		public static void SetString(string key, string value) { Remove(key); S.Strings[key] = value; Save(); }
-		public static void DeleteKey(string key) { Remove(key); Save(); }
-		public static void DeleteAll() { store = new Store(); Save(); }
+		public static void SetInt(string key, int value) { Remove(key); S.Ints[key] = value; }
+		public static void SetFloat(string key, float value) { Remove(key); S.Floats[key] = value; }
+		public static void SetString(string key, string value) { Remove(key); S.Strings[key] = value; }
+		public static void DeleteKey(string key) { Remove(key); }
+		public static void DeleteAll() { store = new Store(); }
 		static void Remove(string key) { S.Ints.Remove(key); S.Floats.Remove(key); S.Strings.Remove(key); }
 		public static void Save()
 		{
