@@ -43,15 +43,17 @@ public class AfterGameTests : HostTest
 		Assert.Equal(best, Save.LoadBestScore());
 	}
 
-	[Fact]
-	public void RetryGoesBackToTheTitleAndEveryThirdPlaysAUnityAdsVideoFirst()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void RetryGoesBackToTheTitleAndEveryThirdPlaysAUnityAdsVideoFirstButNotInOfficialMode(bool official)
 	{
-		StartAtTitle();
+		StartAtTitle(setup: () => DebugManager.Instance.isOfficialMode = official);
 		for (int i = 1; i <= 4; i++)
 		{
 			PlayToResult();
 			string retry = Do("tap RetryButton", "wait 1");
-			Assert.Equal(i == 3 ? 1 : 0, Count(retry, "unityads: show Finished"));
+			Assert.Equal(i == 3 && !official ? 1 : 0, Count(retry, "unityads: show Finished"));
 			if (i == 3) Assert.True(retry.IndexOf("unityads: show") < retry.IndexOf("OmotenashiAchievement"));
 			string shown = Do("show");
 			Assert.Contains("TopUI", shown);
@@ -271,5 +273,6 @@ public class AfterGameTests : HostTest
 		Assert.Null(Find("DummyAd"));
 		Assert.Null(Find("NativeAdPanel"));
 		Assert.NotNull(Find("NativeAd"));
+		Assert.Null(Find("AdMovieButton"));
 	}
 }

@@ -235,6 +235,13 @@ namespace Casual.Advertisements
 				return;
 			}
 
+			if (SingletonBehaviour<DebugManager>.Instance.IsOfficialMode ()) {
+				if (closeAfterFailedCallback != null) {
+					closeAfterFailedCallback ();
+				}
+				return;
+			}
+
 			switch (adVisibleMode) {
 			case AdMode.Test:
 			case AdMode.Normal:
@@ -268,6 +275,10 @@ namespace Casual.Advertisements
 		public bool IsPreparedMovieReward (AdMoviePattern pattern) {
 
 			if (!canRequest) {
+				return false;
+			}
+
+			if (SingletonBehaviour<DebugManager>.Instance.IsOfficialMode ()) {
 				return false;
 			}
 
