@@ -48,6 +48,7 @@ namespace Host
 		{
 			string verb = args.Length > 0 ? args[0] : "";
 			float number;
+			if (verb == "tap" || verb == "hold" || verb == "touch" || verb == "leave") Engine.StartPending();
 			if (verb == "wait" && args.Length == 2 && Number(args[1], out number))
 			{
 				if (inBackground) Engine.Print("the app is in the background: no frames run until resume");

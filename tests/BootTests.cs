@@ -106,7 +106,7 @@ public class BootTests : HostTest
 	public void SettingsMuteAndLanguageApplyAndAreKeptForTheNextBoot()
 	{
 		StartAtTitle();
-		string shown = Do("tap SettingsButton", "wait 0.1", "tap BgmToggle", "tap SeToggle", "tap LanguageLeft", "tap LanguageLeft", "show");
+		string shown = Do("tap SettingsButton", "tap BgmToggle", "tap SeToggle", "tap LanguageLeft", "tap LanguageLeft", "show");
 		Assert.Contains("BgmLabel: OFF", shown);
 		Assert.Contains("SeLabel: OFF", shown);
 		Assert.Contains("LanguageLabel: 简体中文", shown);

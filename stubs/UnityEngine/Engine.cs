@@ -116,6 +116,9 @@ namespace UnityEngine
 				}
 		}
 
+		// The Start pass alone, with no time passing: in Unity a touch or contact comes inside a frame, after every earlier object's Start.
+		public static void StartPending() => Each("Start");
+
 		public static void Contact(GameObject a, GameObject b, bool enter)
 		{
 			Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
