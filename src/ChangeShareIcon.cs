@@ -13,7 +13,8 @@ public class ChangeShareIcon : MonoBehaviour
 
 	void Start()
 	{
-		ShareIconIOS.gameObject.SetActive(false);
-		ShareIconAndroid.gameObject.SetActive(true);
+		bool isIOS = Application.platform == RuntimePlatform.IPhonePlayer;
+		ShareIconIOS.gameObject.SetActive(isIOS);
+		ShareIconAndroid.gameObject.SetActive(!isIOS);
 	}
 }

@@ -311,10 +311,22 @@ public class MainGameManager : MonoBehaviour
 			DumbbellExplode(item2.gameObject);
 		}
 		yield return new WaitForSeconds(0.5f);
+		if (gameState != GameState.UseSkill)
+		{
+			yield break;
+		}
 		UseSkillCreateEnemy();
 		yield return new WaitForSeconds(0.5f);
+		if (gameState != GameState.UseSkill)
+		{
+			yield break;
+		}
 		UseSkillCreateEnemy();
 		yield return new WaitForSeconds(1.5f);
+		if (gameState != GameState.UseSkill)
+		{
+			yield break;
+		}
 		SkillFinish();
 		if (gameState == GameState.UseSkill)
 		{
@@ -346,7 +358,7 @@ public class MainGameManager : MonoBehaviour
 	{
 		float time = 0.9f - (0.9f - enemyDrag) * 0.25f;
 		yield return new WaitForSeconds(Random.Range(time - time * 0.1f, time + time * 0.1f));
-		if (enemyObj != null)
+		if (enemyObj != null && !IsGameEnd())
 		{
 			EnemyKillExplode(enemyObj.GetComponent<ViewEnemyData>().enemyData, enemyObj);
 		}

@@ -16,7 +16,7 @@ public class UnityAdsManager : SingletonBehaviour<UnityAdsManager> {
 
 		if (Advertisement.isSupported) {
 			var advertisementKey = string.Empty;
-			advertisementKey = unityAdsAndroidGameId;
+			advertisementKey = (Application.platform == RuntimePlatform.IPhonePlayer) ? unityAdsIOSGameId : unityAdsAndroidGameId;
 			if (!string.IsNullOrEmpty (advertisementKey)) {
 				Advertisement.Initialize (advertisementKey, isTest);
 			} else {

@@ -60,12 +60,22 @@ public class BootTests : HostTest
 			"se_upper", "se_downer", "transition: played", "se_zushin_l", " Page3");
 	}
 
+	// a second button on the skip button's object: it answers taps, and a long press disables it
+	class SiblingButton : ButtonBase
+	{
+		public int presses;
+		protected override void OnThisPress() { presses++; }
+	}
+
 	[Fact]
 	public void HoldingSkipOverHalfASecondSkipsTheOpeningTapsAndShortHoldsDoNot()
 	{
-		Start();
+		Start(setup: () => Resources.Load<GameObject>("Screen/UI/UI_1100").transform.Find("SkipButton").gameObject.AddComponent<SiblingButton>());
 		Assert.Contains("UI_1100", Do("wait 1.5", "tap SkipButton", "hold SkipButton 0.3", "wait 0.1", "show"));
+		SiblingButton sibling = Find("SkipButton").GetComponent<SiblingButton>();
+		Assert.Equal(2, sibling.presses);
 		string shown = Do("hold SkipButton 0.7", "wait 0.1", "show");
+		Assert.Equal(2, sibling.presses);
 		Assert.Contains("TopUI", shown);
 		Assert.DoesNotContain("UI_1100", shown);
 	}
@@ -133,6 +143,11 @@ public class BootTests : HostTest
 		StartAtTitle();
 		Assert.Equal("Dumbbell Hero", Localization.Get("title"));
 		Assert.Equal("no_such_key", Localization.Get("no_such_key"));
+		// a second Localization object destroys itself in Awake; the table is read again on the next Get
+		new GameObject("Localization").AddComponent<Localization>();
+		new GameObject("Localization").AddComponent<Localization>();
+		Do("wait 0.02");
+		Assert.Equal("Dumbbell Hero", Localization.Get("title"));
 		Localization.language = "Chinese_Fantizi";
 		Assert.Equal("啞鈴勇者", Find("Title").GetComponent<Text>().text);
 	}

@@ -205,6 +205,10 @@ public class GameplayTests : HostTest
 		string again = "";
 		for (int i = 0; i < 40 && !again.Contains("se_skill_sword"); i++) again += Do("wait 1", "touch Enemy HeroAttack");
 		Assert.Contains("se_skill_sword", again);
+		// the hero falls into the acid during the skill: it spawns and kills nothing more
+		int exp = I<ExpManager>().exp;
+		Assert.DoesNotContain("se_skill_explosion", Do("touch HeroBottom Acid", "wait 3"));
+		Assert.Equal(exp, I<ExpManager>().exp);
 	}
 
 	[Fact]

@@ -44,7 +44,7 @@ namespace AudienceNetwork
 		private void Start()
 		{
 			ClearnAdObjs ();
-			nativePlacementId = nativePlacementIdAndroid;
+			nativePlacementId = (Application.platform == RuntimePlatform.IPhonePlayer) ? nativePlacementIdIOS : nativePlacementIdAndroid;
 
 			// Wire up the adChoicesButton
 			adChoicesButton.onClick.AddListener(() =>

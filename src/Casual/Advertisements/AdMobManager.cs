@@ -49,7 +49,7 @@ namespace Casual.Advertisements
 
 		private BannerView CreateAdMobRequestBanner(AdMobAdInfo adInfo, AdPosition adPosition, bool isTest)
 		{
-			var id = adInfo.androidAdUnitId;
+			var id = (Application.platform == RuntimePlatform.IPhonePlayer) ? adInfo.iOSAdUnitId : adInfo.androidAdUnitId;
 			if (string.IsNullOrEmpty (id)) {
 				return null;
 			}
@@ -78,7 +78,7 @@ namespace Casual.Advertisements
 
 		private InterstitialAd RequestInterstitial(AdMobAdInfo adInfo, bool isTest)
 		{
-			var id = adInfo.androidAdUnitId;
+			var id = (Application.platform == RuntimePlatform.IPhonePlayer) ? adInfo.iOSAdUnitId : adInfo.androidAdUnitId;
 			if (string.IsNullOrEmpty (id)) {
 				return null;
 			}

@@ -82,6 +82,7 @@ namespace Dortefen.Localize
 		{
 			localizationHasBeenSet = false;
 			mLanguageIndex = -1;
+			mLanguage = null;
 			mDictionary.Clear();
 		}
 

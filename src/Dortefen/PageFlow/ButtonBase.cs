@@ -18,7 +18,10 @@ namespace Dortefen.PageFlow
         /// <summary>押せる状態かどうか</summary>
         private bool isEnabledPress = true;
         /// <summary>押せる状態かどうか</summary>
-        public bool IsEnabledPress { get; set; }
+        public bool IsEnabledPress {
+            get { return isEnabledPress; }
+            set { isEnabledPress = value; }
+        }
      
         /// <summary>1度目のボタン押下で有効にして、2度目の押下で無効にするかどうか</summary>
         protected bool isEnabledOnePress = false;
