@@ -311,25 +311,13 @@ public class MainGameManager : MonoBehaviour
 			DumbbellExplode(item2.gameObject);
 		}
 		yield return new WaitForSeconds(0.5f);
-		if (gameState != GameState.UseSkill)
-		{
-			yield break;
-		}
 		UseSkillCreateEnemy();
 		yield return new WaitForSeconds(0.5f);
-		if (gameState != GameState.UseSkill)
-		{
-			yield break;
-		}
 		UseSkillCreateEnemy();
 		yield return new WaitForSeconds(1.5f);
-		if (gameState != GameState.UseSkill)
-		{
-			yield break;
-		}
-		SkillFinish();
 		if (gameState == GameState.UseSkill)
 		{
+			SkillFinish();
 			gameState = GameState.Start;
 		}
 	}
@@ -343,6 +331,10 @@ public class MainGameManager : MonoBehaviour
 
 	private void UseSkillCreateEnemy()
 	{
+		if (gameState != GameState.UseSkill)
+		{
+			return;
+		}
 		for (int i = 0; i < 5; i++)
 		{
 			GameObject enemyObj = SingletonBehaviour<EnemyManager>.Instance.CreateEnemyObj(SingletonBehaviour<ExpManager>.Instance.level, enemyParentObj, enemyDrag);
