@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Collections.Generic;
 using Casual.Advertisements;
 using Dortefen.PageFlow;
 using UnityEngine;
@@ -117,8 +119,7 @@ public class MainGameManager : MonoBehaviour
 		gameState = GameState.Init;
 		SingletonBehaviour<CommonDataStorage>.Instance.enemyKillCnt = 0;
 		SingletonBehaviour<CommonDataStorage>.Instance.maxCombo = 0;
-		int num = CoinManager.LoadCoin();
-		SingletonBehaviour<CoinLabelManager>.Instance.Init(num);
+		SingletonBehaviour<CoinLabelManager>.Instance.Init(CoinManager.LoadCoin());
 		SingletonBehaviour<ExpManager>.Instance.Init();
 		SingletonBehaviour<SkillManager>.Instance.Init();
 		SingletonBehaviour<ScoreManager>.Instance.Init();
@@ -149,8 +150,7 @@ public class MainGameManager : MonoBehaviour
 		dumbellCreateTimer = Random.Range(dumbellInterval.x, dumbellInterval.y);
 		coinCreateTimer = Random.Range(coinInterval.x, coinInterval.y);
 		gameState = GameState.Start;
-		int num = CoinManager.LoadCoin();
-		SingletonBehaviour<CoinLabelManager>.Instance.Init(num);
+		SingletonBehaviour<CoinLabelManager>.Instance.Init(CoinManager.LoadCoin());
 		CharacterManager.UseNewCharacter((int)SingletonBehaviour<CommonDataStorage>.Instance.SelectCharacterData.characterType);
 		uiParent.SetActive(true);
 		pauseButton.disablePause = false;
@@ -185,10 +185,10 @@ public class MainGameManager : MonoBehaviour
 			return;
 		}
 		enemyCreateTimer += enemyInterval;
-		GameObject gameObject = SingletonBehaviour<EnemyManager>.Instance.CreateEnemyObj(SingletonBehaviour<ExpManager>.Instance.level, enemyParentObj, enemyDrag);
-		if (gameObject != null)
+		GameObject enemyObj = SingletonBehaviour<EnemyManager>.Instance.CreateEnemyObj(SingletonBehaviour<ExpManager>.Instance.level, enemyParentObj, enemyDrag);
+		if (enemyObj != null)
 		{
-			PushEnemyObj(gameObject, enemyMoveForce, CreateEnemyPositionCheck.Enemy);
+			PushEnemyObj(enemyObj, enemyMoveForce, CreateEnemyPositionCheck.Enemy);
 		}
 	}
 
@@ -200,8 +200,8 @@ public class MainGameManager : MonoBehaviour
 			return;
 		}
 		dumbellCreateTimer += Random.Range(dumbellInterval.x, dumbellInterval.y);
-		GameObject enemyObj = Dortefen.PageFlow.InstantiateManager.Instantiate(dumbellParentObj, dumbbellBaseObj);
-		PushEnemyObj(enemyObj, enemyMoveForce, CreateEnemyPositionCheck.Dumbbell);
+		GameObject dumbbellObj = InstantiateManager.Instantiate(dumbellParentObj, dumbbellBaseObj);
+		PushEnemyObj(dumbbellObj, enemyMoveForce, CreateEnemyPositionCheck.Dumbbell);
 	}
 
 	private void CreateCoin()
@@ -212,74 +212,74 @@ public class MainGameManager : MonoBehaviour
 			return;
 		}
 		coinCreateTimer += Random.Range(coinInterval.x, coinInterval.y);
-		GameObject enemyObj = Dortefen.PageFlow.InstantiateManager.Instantiate(enemyParentObj, coinBaseObj);
-		PushEnemyObj(enemyObj, enemyMoveForce, CreateEnemyPositionCheck.None);
+		GameObject coinObj = InstantiateManager.Instantiate(enemyParentObj, coinBaseObj);
+		PushEnemyObj(coinObj, enemyMoveForce, CreateEnemyPositionCheck.None);
 	}
 
 	private void PushEnemyObj(GameObject enemyObj, float enemyPushForce, CreateEnemyPositionCheck createEnemyPositionCheck)
 	{
 		enemyObj.SetActive(true);
-		float num;
+		float positionX;
 		if (createEnemyPositionCheck == CreateEnemyPositionCheck.None)
 		{
-			num = Random.Range(enemyCreateRangeX.x, enemyCreateRangeX.y);
+			positionX = Random.Range(enemyCreateRangeX.x, enemyCreateRangeX.y);
 		}
 		else
 		{
-			bool flag;
-			int num2 = 0;
+			bool isApart;
+			int tryCount = 0;
 			do
 			{
-				num2++;
-				flag = true;
-				num = Random.Range(enemyCreateRangeX.x, enemyCreateRangeX.y);
-				System.Collections.Generic.List<float> list = new System.Collections.Generic.List<float>();
+				tryCount++;
+				isApart = true;
+				positionX = Random.Range(enemyCreateRangeX.x, enemyCreateRangeX.y);
+				List<float> otherPositionXs = new List<float>();
 				if (createEnemyPositionCheck == CreateEnemyPositionCheck.Dumbbell)
 				{
 					foreach (Transform item in enemyParentObj.transform)
 					{
-						if (!(item == enemyObj.transform) && !(item.name == bombBaseObj.name))
+						if (item != enemyObj.transform && item.name != bombBaseObj.name)
 						{
-							list.Add(item.localPosition.x);
+							otherPositionXs.Add(item.localPosition.x);
 						}
 					}
 				}
 				else if (createEnemyPositionCheck == CreateEnemyPositionCheck.Enemy)
 				{
-					foreach (Transform item2 in dumbellParentObj.transform)
+					foreach (Transform item in dumbellParentObj.transform)
 					{
-						if (!(item2 == enemyObj.transform))
+						if (item != enemyObj.transform)
 						{
-							list.Add(item2.localPosition.x);
+							otherPositionXs.Add(item.localPosition.x);
 						}
 					}
 				}
-				foreach (float item3 in list)
+				foreach (float otherPositionX in otherPositionXs)
 				{
-					if (item3 < num + enemyCreatePosiRangeX / 2f && item3 > num - enemyCreatePosiRangeX / 2f)
+					if (otherPositionX < positionX + enemyCreatePosiRangeX / 2f && otherPositionX > positionX - enemyCreatePosiRangeX / 2f)
 					{
-						flag = false;
+						isApart = false;
 						break;
 					}
 				}
-				if (num2 > 50)
+				if (tryCount > 50)
 				{
 					break;
 				}
 			}
-			while (!flag);
+			while (!isApart);
 		}
 		Vector3 localPosition = enemyObj.transform.localPosition;
-		localPosition.x = num;
+		localPosition.x = positionX;
 		enemyObj.transform.localPosition = localPosition;
 		Vector3 eulerAngles = enemyObj.transform.eulerAngles;
-		float num3 = Random.Range(0, 2);
+		float random = Random.Range(0, 2);
 		eulerAngles.z = 90f;
-		eulerAngles.z = ((num3 == 0f) ? (0f - eulerAngles.z) : eulerAngles.z);
+		eulerAngles.z = (random == 0f) ? -eulerAngles.z : eulerAngles.z;
 		enemyObj.transform.eulerAngles = eulerAngles;
-		float num4 = Random.Range(45, 90);
-		num4 = ((num3 == 0f) ? num4 : (0f - num4));
-		enemyObj.GetComponent<Rigidbody>().AddTorque(0f, 0f, num4, ForceMode.Force);
+		float rotationZ = Random.Range(45, 90);
+		rotationZ = (random == 0f) ? rotationZ : -rotationZ;
+		enemyObj.GetComponent<Rigidbody>().AddTorque(0f, 0f, rotationZ, ForceMode.Force);
 		enemyObj.GetComponent<Rigidbody>().useGravity = true;
 		enemyObj.GetComponent<Rigidbody>().AddForce(Vector3.down * enemyPushForce, ForceMode.Force);
 	}
@@ -293,9 +293,9 @@ public class MainGameManager : MonoBehaviour
 		}
 	}
 
-	private System.Collections.IEnumerator UseSkillColoutine()
+	private IEnumerator UseSkillColoutine()
 	{
-		Dortefen.PageFlow.SoundManager.Instance.PlaySE("se_skill_sword");
+		SoundManager.Instance.PlaySE("se_skill_sword");
 		skillObj.SetActive(true);
 		skillCharaObj.SetActive(true);
 		SingletonBehaviour<CharacterAnimatorController>.Instance.Skill();
@@ -306,9 +306,9 @@ public class MainGameManager : MonoBehaviour
 				EnemyKillExplode(item.gameObject.GetComponent<ViewEnemyData>().enemyData, item.gameObject, false);
 			}
 		}
-		foreach (Transform item2 in dumbellParentObj.transform)
+		foreach (Transform item in dumbellParentObj.transform)
 		{
-			DumbbellExplode(item2.gameObject);
+			DumbbellExplode(item.gameObject);
 		}
 		yield return new WaitForSeconds(0.5f);
 		UseSkillCreateEnemy();
@@ -346,7 +346,7 @@ public class MainGameManager : MonoBehaviour
 		}
 	}
 
-	private System.Collections.IEnumerator UseSkillKillEnemy(GameObject enemyObj)
+	private IEnumerator UseSkillKillEnemy(GameObject enemyObj)
 	{
 		float time = 0.9f - (0.9f - enemyDrag) * 0.25f;
 		yield return new WaitForSeconds(Random.Range(time - time * 0.1f, time + time * 0.1f));
@@ -363,7 +363,7 @@ public class MainGameManager : MonoBehaviour
 
 	public void GameEnd(EndState endState)
 	{
-		Dortefen.PageFlow.SoundManager.Instance.StopBGM();
+		SoundManager.Instance.StopBGM();
 		if (gameState == GameState.End)
 		{
 			return;
@@ -372,7 +372,7 @@ public class MainGameManager : MonoBehaviour
 		{
 			SkillFinish();
 		}
-		Dortefen.PageFlow.SoundManager.Instance.PlaySE("jg_gameover");
+		SoundManager.Instance.PlaySE("jg_gameover");
 		SingletonBehaviour<PlayerManager>.Instance.StopMovePlayer();
 		gameState = GameState.End;
 		SingletonBehaviour<PlayerManager>.Instance.VisibleSweet(false);
@@ -385,7 +385,7 @@ public class MainGameManager : MonoBehaviour
 		StartCoroutine(VisibleGameOver());
 	}
 
-	private System.Collections.IEnumerator VisibleGameOver()
+	private IEnumerator VisibleGameOver()
 	{
 		pauseButton.disablePause = true;
 		yield return new WaitForSeconds(0.6f);
@@ -408,22 +408,22 @@ public class MainGameManager : MonoBehaviour
 
 	public void CreateExplode(Vector3 position, bool playSe)
 	{
-		GameObject gameObject = Dortefen.PageFlow.InstantiateManager.Instantiate(enemyParentObj, bombBaseObj);
-		gameObject.transform.localPosition = position;
-		Object.Destroy(gameObject, 0.25f);
+		GameObject explodeObj = InstantiateManager.Instantiate(enemyParentObj, bombBaseObj);
+		explodeObj.transform.localPosition = position;
+		Object.Destroy(explodeObj, 0.25f);
 		if (playSe)
 		{
-			Dortefen.PageFlow.SoundManager.Instance.PlaySE("se_skill_explosion");
+			SoundManager.Instance.PlaySE("se_skill_explosion");
 		}
 	}
 
 	public void EnemyKillSplit(EnemyData enemyData, GameObject enemyObj, bool isNiceKill)
 	{
-		GameObject gameObject = Dortefen.PageFlow.InstantiateManager.Instantiate(effectParentObj, enemyDeathObj);
-		gameObject.transform.position = enemyObj.transform.position;
-		gameObject.GetComponent<EnemyDeathObject>().Create(enemyObj.GetComponent<Image>().sprite);
-		gameObject.GetComponent<EnemyDeathObject>().SetAngle(enemyObj.transform.localEulerAngles);
-		Dortefen.PageFlow.SoundManager.Instance.PlaySE("se_attack");
+		GameObject deathObj = InstantiateManager.Instantiate(effectParentObj, enemyDeathObj);
+		deathObj.transform.position = enemyObj.transform.position;
+		deathObj.GetComponent<EnemyDeathObject>().Create(enemyObj.GetComponent<Image>().sprite);
+		deathObj.GetComponent<EnemyDeathObject>().SetAngle(enemyObj.transform.localEulerAngles);
+		SoundManager.Instance.PlaySE("se_attack");
 		EnemyKillDestroy(enemyData, enemyObj, isNiceKill);
 		if (!isNiceKill)
 		{
@@ -437,37 +437,37 @@ public class MainGameManager : MonoBehaviour
 		Object.Destroy(enemyObj);
 		if (!SingletonBehaviour<CommonDataStorage>.Instance.isViewOpening && isAddExpKill)
 		{
-			int num = 0;
+			int niceBonus = 0;
 			if (isNiceKill)
 			{
-				num = 1;
+				niceBonus = 1;
 				SingletonBehaviour<ComboManager>.Instance.AddCombo();
 			}
 			SingletonBehaviour<ExpManager>.Instance.AddExp(enemyData.exp);
-			SingletonBehaviour<ScoreManager>.Instance.AddScore(enemyData.exp + num);
+			SingletonBehaviour<ScoreManager>.Instance.AddScore(enemyData.exp + niceBonus);
 			SingletonBehaviour<CommonDataStorage>.Instance.enemyKillCnt++;
 		}
 	}
 
 	public void CreateAcidSplash(Transform targetTr)
 	{
-		GameObject gameObject = Dortefen.PageFlow.InstantiateManager.Instantiate(acidSplashParentObj, acidSplashBaseObj);
-		Vector3 position = gameObject.transform.position;
+		GameObject splashObj = InstantiateManager.Instantiate(acidSplashParentObj, acidSplashBaseObj);
+		Vector3 position = splashObj.transform.position;
 		position.x = targetTr.position.x;
-		gameObject.transform.position = position;
-		Object.Destroy(gameObject, 1f);
+		splashObj.transform.position = position;
+		Object.Destroy(splashObj, 1f);
 	}
 
 	public void CreateNiceObj()
 	{
-		GameObject gameObject = Dortefen.PageFlow.InstantiateManager.Instantiate(effectParentObj, niceBaseObj);
+		GameObject niceObj = InstantiateManager.Instantiate(effectParentObj, niceBaseObj);
 		Vector3 localPosition = SingletonBehaviour<PlayerManager>.Instance.playerObj.transform.localPosition;
 		localPosition.y += 150f;
-		gameObject.transform.localPosition = localPosition;
-		Object.Destroy(gameObject, 1f);
-		GameObject gameObject2 = Dortefen.PageFlow.InstantiateManager.Instantiate(scorePlusUiBaseObj.transform.parent.gameObject, scorePlusUiBaseObj);
-		gameObject2.SetActive(true);
-		Object.Destroy(gameObject2, 1f);
+		niceObj.transform.localPosition = localPosition;
+		Object.Destroy(niceObj, 1f);
+		GameObject scorePlusObj = InstantiateManager.Instantiate(scorePlusUiBaseObj.transform.parent.gameObject, scorePlusUiBaseObj);
+		scorePlusObj.SetActive(true);
+		Object.Destroy(scorePlusObj, 1f);
 	}
 
 	public bool IsGameEnd()
