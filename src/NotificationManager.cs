@@ -33,15 +33,15 @@ public class NotificationManager : SingletonBehaviour<NotificationManager>
 	public void ClearLocalNotification()
 	{
 		ClearBadge();
-		global::SA.Common.Pattern.Singleton<AndroidNotificationManager>.Instance.CancelAllLocalNotifications();
+		Singleton<AndroidNotificationManager>.Instance.CancelAllLocalNotifications();
 	}
 
 	private void RetentionNortification()
 	{
 		string message = Localization.Get("notification_retention1");
-		ScheduleLocalNotification(message, 604800);
+		ScheduleLocalNotification(message, RetentionNortificationIntervalSec1);
 		message = Localization.Get("notification_retention2");
-		ScheduleLocalNotification(message, 2592000);
+		ScheduleLocalNotification(message, RetentionNortificationIntervalSec2);
 	}
 
 	private void GiftNortification()
@@ -58,10 +58,10 @@ public class NotificationManager : SingletonBehaviour<NotificationManager>
 
 	private void ScheduleLocalNotification(string message, int seconds)
 	{
-		AndroidNotificationBuilder n = new AndroidNotificationBuilder(global::SA.Common.Pattern.Singleton<AndroidNotificationManager>.Instance.GetNextId, Localization.Get("title_name"), message, seconds);
-		n.SetIconName("android_small_icon");
-		n.SetLargeIcon("app_icon");
-		global::SA.Common.Pattern.Singleton<AndroidNotificationManager>.Instance.ScheduleLocalNotification(n);
+		AndroidNotificationBuilder builder = new AndroidNotificationBuilder(Singleton<AndroidNotificationManager>.Instance.GetNextId, Localization.Get("title_name"), message, seconds);
+		builder.SetIconName(AndroidNotificationSmallIcon);
+		builder.SetLargeIcon(AndroidNotificationIcon);
+		Singleton<AndroidNotificationManager>.Instance.ScheduleLocalNotification(builder);
 	}
 
 	private void ClearBadge()

@@ -15,11 +15,10 @@ public class OmotenashiManager : SingletonBehaviour<OmotenashiManager>
 	public void OmotenashiNewScore(bool isDelay = false)
 	{
 		SoundManager.Instance.PlaySE("jg_fanfare");
-		GameObject gameObject = PopupManager.CreatePopup("Omotenashi", false);
-		if (gameObject != null)
+		GameObject popupObj = PopupManager.CreatePopup("Omotenashi", false);
+		if (popupObj != null)
 		{
-			ViewOmotenashi component = gameObject.GetComponent<ViewOmotenashi>();
-			component.InitNewScore(isDelay);
+			popupObj.GetComponent<ViewOmotenashi>().InitNewScore(isDelay);
 		}
 	}
 
@@ -32,16 +31,15 @@ public class OmotenashiManager : SingletonBehaviour<OmotenashiManager>
 	{
 		bool result = false;
 		AchievementManager.AchievementData newReleaseAchievement = AchievementManager.Instance.GetNewReleaseAchievement();
-		Debug.Log(string.Concat("OmotenashiAchievement:", newReleaseAchievement));
+		Debug.Log("OmotenashiAchievement:" + newReleaseAchievement);
 		if (newReleaseAchievement != null)
 		{
 			AchievementManager.Instance.Add(newReleaseAchievement);
 			SoundManager.Instance.PlaySE("jg_fanfare");
-			GameObject gameObject = PopupManager.CreatePopup("Omotenashi", false);
-			if (gameObject != null)
+			GameObject popupObj = PopupManager.CreatePopup("Omotenashi", false);
+			if (popupObj != null)
 			{
-				ViewOmotenashi component = gameObject.GetComponent<ViewOmotenashi>();
-				component.InitAchievement(isDelay, newReleaseAchievement);
+				popupObj.GetComponent<ViewOmotenashi>().InitAchievement(isDelay, newReleaseAchievement);
 				result = true;
 			}
 		}

@@ -9,11 +9,11 @@ public static class PopupManager
 		{
 			ClearPopup();
 		}
-		GameObject gameObject = (GameObject)Resources.Load("Popup/" + displayPopupPrefabName);
+		GameObject popupPrefab = (GameObject)Resources.Load("Popup/" + displayPopupPrefabName);
 		GameObject result = null;
-		if (gameObject != null)
+		if (popupPrefab != null)
 		{
-			result = Dortefen.PageFlow.InstantiateManager.Instantiate(GameObjectManager.GetUiPopupParentObj(), gameObject);
+			result = InstantiateManager.Instantiate(GameObjectManager.GetUiPopupParentObj(), popupPrefab);
 			PageFlowDataStorage.Instance.displayPopupPrefabName = displayPopupPrefabName;
 		}
 		return result;

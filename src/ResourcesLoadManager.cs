@@ -24,20 +24,20 @@ public class ResourcesLoadManager : SingletonBehaviour<ResourcesLoadManager>
 
 	private GameObject getGameObj(string objName, bool isCache, bool isThrowException)
 	{
-		GameObject gameObject = (GameObject)gameObjHash[objName];
-		if (gameObject == null)
+		GameObject gameObj = (GameObject)gameObjHash[objName];
+		if (gameObj == null)
 		{
-			gameObject = (GameObject)Resources.Load(objName);
-			if (gameObject == null && isThrowException)
+			gameObj = (GameObject)Resources.Load(objName);
+			if (gameObj == null && isThrowException)
 			{
 				throw new Exception("File Not Found!! [File Name] -> " + objName);
 			}
 			if (isCache)
 			{
-				gameObjHash[objName] = gameObject;
+				gameObjHash[objName] = gameObj;
 			}
 		}
-		return gameObject;
+		return gameObj;
 	}
 
 	public void clearGameObjHash()
@@ -57,20 +57,20 @@ public class ResourcesLoadManager : SingletonBehaviour<ResourcesLoadManager>
 
 	private UnityEngine.Object getCommonObj(string objName, bool isCache, bool isThrowException)
 	{
-		UnityEngine.Object @object = (UnityEngine.Object)commonObjHash[objName];
-		if (@object == null)
+		UnityEngine.Object commonObj = (UnityEngine.Object)commonObjHash[objName];
+		if (commonObj == null)
 		{
-			@object = Resources.Load(objName);
-			if (@object == null && isThrowException)
+			commonObj = Resources.Load(objName);
+			if (commonObj == null && isThrowException)
 			{
 				throw new Exception("File Not Found!! [File Name] -> " + objName);
 			}
 			if (isCache)
 			{
-				commonObjHash[objName] = @object;
+				commonObjHash[objName] = commonObj;
 			}
 		}
-		return @object;
+		return commonObj;
 	}
 
 	public void clearCommonObjHash()

@@ -12,8 +12,8 @@ public class ReviewMeManager : SingletonBehaviour<ReviewMeManager>
 	{
 		if (!SingletonBehaviour<DebugManager>.Instance.IsOfficialMode() && !SingletonBehaviour<SaveDataManager>.Instance.LoadReviewMeDisableFlg())
 		{
-			int num = SingletonBehaviour<SaveDataManager>.Instance.LoadGameOverCount();
-			if (num > 0 && num % reviewMeGamePlayCntInterval == 0)
+			int gameOverCount = SingletonBehaviour<SaveDataManager>.Instance.LoadGameOverCount();
+			if (gameOverCount > 0 && gameOverCount % reviewMeGamePlayCntInterval == 0)
 			{
 				PopupManager.CreatePopup("ReviewMe", false);
 			}
