@@ -10,14 +10,14 @@ public class CoinLabelManager : SingletonBehaviour<CoinLabelManager>
     public void Init(int val)
     {
         coin = val;
-        coin = coin <= 9999 ? coin : 9999;
+        coin = coin <= CoinManager.MaxCoinValue ? coin : CoinManager.MaxCoinValue;
         coinLabel.text = coin.ToString();
     }
 
     public void AddCoin(int val)
     {
         coin += val;
-        coin = coin <= 9999 ? coin : 9999;
+        coin = coin <= CoinManager.MaxCoinValue ? coin : CoinManager.MaxCoinValue;
         coinLabel.text = coin.ToString();
     }
 }

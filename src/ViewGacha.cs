@@ -62,10 +62,10 @@ public class ViewGacha : SingletonBehaviour<ViewGacha> {
 	}
 
 	public void PlayGacha() {
-		if (CoinManager.IsShortCoin (100)) {
+		if (CoinManager.IsShortCoin (CoinManager.GachaPrice)) {
 			return;
 		}
-		CoinManager.AddCoin (-100);
+		CoinManager.AddCoin (-CoinManager.GachaPrice);
 		ViewNowCoin ();
 
 		choiceCharacterData = GachaManager.ChoiceGacha ();
@@ -149,7 +149,7 @@ public class ViewGacha : SingletonBehaviour<ViewGacha> {
 			Dortefen.PageFlow.SoundManager.Instance.PlaySE ("jg_upper");
 		}
 
-		var isShortCoin = CoinManager.IsShortCoin (100);
+		var isShortCoin = CoinManager.IsShortCoin (CoinManager.GachaPrice);
 		retryButton.GetComponent<Button> ().interactable = !isShortCoin;
 		gachaButtonAnimation.enabled = !isShortCoin;
 

@@ -25,7 +25,7 @@ public class ViewGift : SingletonBehaviour<ViewGift> {
 		interval -= Time.deltaTime;
 		if (interval <= 0) {
 			SetTimerText();
-			interval += 1.0f;
+			interval += UPDATE_INTERVAL;
 		}
 	}
 
