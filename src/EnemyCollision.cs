@@ -14,7 +14,7 @@ public class EnemyCollision : MonoBehaviour
     float enemyBoundsPower = 900f;
     float enemyGroundBoundsPower = 600f;
 
-    float niceYDistance = 60f;
+    float niceXDistance = 60f;
 
     void OnTriggerEnter(Collider colliderInfo)
     {
@@ -26,10 +26,10 @@ public class EnemyCollision : MonoBehaviour
         {
             if (base.gameObject.tag == "Enemy")
             {
-                float distanceY = colliderInfo.transform.InverseTransformPoint(base.transform.position).x - colliderInfo.transform.InverseTransformPoint(colliderInfo.transform.position).x;
+                float distanceX = colliderInfo.transform.InverseTransformPoint(base.transform.position).x - colliderInfo.transform.InverseTransformPoint(colliderInfo.transform.position).x;
 
                 // NICEで倒した
-                if (Mathf.Abs(distanceY) <= niceYDistance / 2f)
+                if (Mathf.Abs(distanceX) <= niceXDistance / 2f)
                 {
                     MainGameManager.Instance.CreateNiceObj();
                     EnemyAttack(true);

@@ -123,8 +123,8 @@ public class EnemyManager : SingletonBehaviour<EnemyManager>
 
 		
 		GameObject enemyObject = InstantiateManager.Instantiate(enemyParentObj, enemyBaseObj);
-		Sprite lvUpItemSprite = enemySprites[(spawnData.enemyId)];
-		enemyObject.GetComponent<UnityEngine.UI.Image>().sprite = lvUpItemSprite;
+		Sprite enemySprite = enemySprites[spawnData.enemyId];
+		enemyObject.GetComponent<UnityEngine.UI.Image>().sprite = enemySprite;
 		enemyObject.GetComponent<ViewEnemyData>().enemyData = spawnData.Clone();
 		enemyObject.GetComponent<Rigidbody>().drag = drag;
 

@@ -18,13 +18,13 @@ public static class GachaManager
 	public static CharacterData ChoiceGacha()
 	{
 		//最大抽選数を計算
-		int nowLevelSpawnCoef = 0;
+		int totalSpawnCoef = 0;
 		foreach (CharacterData data in CharacterManager.characterSettingData) {
-			nowLevelSpawnCoef += eggTypeCoef[data.eggType];
+			totalSpawnCoef += eggTypeCoef[data.eggType];
 		}
 
 		//どのキャラを出すか
-		int getSpawnCoef = UnityEngine.Random.Range(0, nowLevelSpawnCoef);
+		int getSpawnCoef = UnityEngine.Random.Range(0, totalSpawnCoef);
 		int currentSpawnCoef = 0;
 		CharacterData characterData = null;
 		foreach (CharacterData data in CharacterManager.characterSettingData) {
