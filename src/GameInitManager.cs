@@ -61,7 +61,7 @@ public class GameInitManager : MonoBehaviour
 		//ゲームセンター実績取得
 		AchievementManager.Instance.LoadAchievementsData();
 		//ゲームセンターログイン通信はしない公式モードの時だけリクエストオフ
-		Casual.GameCenter.GameCenterServiceManager.Instance.CanRequest = !SingletonBehaviour<DebugManager>.Instance.IsOfficialMode();
+		GameCenterServiceManager.Instance.CanRequest = !SingletonBehaviour<DebugManager>.Instance.IsOfficialMode();
 		//効果音系の初期化
 		InitSound();
 		//ギフト追加処理実装
@@ -75,17 +75,15 @@ public class GameInitManager : MonoBehaviour
 
 
 		//Createした次のPageを呼ぶ
-		string screenId = nextSceenId;
-		TextAsset textAsset = flowLogic;
-		AbstractFlowLogic flowlogic = null;
-		if (textAsset != null) 
+		AbstractFlowLogic logicInstance = null;
+		if (flowLogic != null) 
 		{
-			flowlogic = (AbstractFlowLogic)System.Activator.CreateInstance(System.Type.GetType(textAsset.name));
-			if (flowlogic != null) {
-				flowlogic.NextScreenId = screenId;
+			logicInstance = (AbstractFlowLogic)System.Activator.CreateInstance(System.Type.GetType(flowLogic.name));
+			if (logicInstance != null) {
+				logicInstance.NextScreenId = nextSceenId;
 			}
 		}
-		PageFlowManager.Instance.Flow(flowlogic, PageFlowConst.PageFlowFadePattern.None, PageFlowConst.PageFlowPattern.Normal);
+		PageFlowManager.Instance.Flow(logicInstance, PageFlowConst.PageFlowFadePattern.None, PageFlowConst.PageFlowPattern.Normal);
 	}
 
 	private void Update()

@@ -53,7 +53,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager> {
 	}
 
 	public void MovePlayer(bool isRight, float playerMoveSpeed) {
-		float moveSpeed = playerMoveSpeed / (0.0166666679f / Time.deltaTime);
+		float moveSpeed = playerMoveSpeed / (1f / 60f / Time.deltaTime);
 
 		Vector3 dir = Vector3.right;
 		Vector3 angle = playerDirectionObj.transform.localEulerAngles;
