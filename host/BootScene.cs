@@ -1,5 +1,5 @@
 // Builds the boot scene that Unity would load first: the screen and popup parents, the transition, the Adfurikun utility and
-// the object holding GameInitManager with every boot-time manager (see DESIGN §5).
+// the object holding GameInitManager with every boot-time manager.
 using Casual.Advertisements;
 using Casual.GameCenter;
 using Dortefen.PageFlow;

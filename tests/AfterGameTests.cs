@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// issue 6: after the game, as a player runs it
+// After the game, as a player runs it
 public class AfterGameTests : HostTest
 {
 	static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// issue 4: boot, logo, opening, title, settings and language, as a player runs them
+// Boot, logo, opening, title, settings and language, as a player runs them
 public class BootTests : HostTest
 {
 	static void InOrder(string text, params string[] parts)

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// issue 7: characters, achievements, review request and notifications, as a player runs them
+// Characters, achievements, review request and notifications, as a player runs them
 public class CollectionTests : HostTest
 {
 	static T[] Active<T>() where T : Component =>

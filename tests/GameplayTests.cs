@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// issue 5: playing a game, job by job through the host, then the rules the jobs rest on
+// Playing a game, job by job through the host, then the rules the jobs rest on
 public class GameplayTests : HostTest
 {
 	// The title (tutorial over) and a tap on TAP TO START; setup writes the save before the boot.

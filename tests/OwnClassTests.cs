@@ -4,7 +4,7 @@ using Dortefen.PageFlow;
 using UnityEngine;
 using Xunit;
 
-// issue 2: the rules the game's own classes carry that the jobs rest on
+// The rules the game's own classes carry that the jobs rest on
 public class OwnClassTests : HostTest
 {
 	[Fact]

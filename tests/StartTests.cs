@@ -1,6 +1,6 @@
 using Xunit;
 
-// issue 3: the start, as a player runs it
+// The start, as a player runs it
 public class StartTests : HostTest
 {
 	[Fact]
