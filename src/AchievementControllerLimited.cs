@@ -12,12 +12,12 @@ public class AchievementControllerLimited : UIBehaviour, IInfiniteScrollSetup
     {
         max = AchievementManager.achievementData.Length;
 
-        InfiniteScroll scroll = base.GetComponent<InfiniteScroll>();
+        InfiniteScroll scroll = GetComponent<InfiniteScroll>();
         scroll.onUpdateItem.AddListener(OnUpdateItem);
 
-        base.GetComponentInParent<ScrollRect>().movementType = ScrollRect.MovementType.Elastic;
+        GetComponentInParent<ScrollRect>().movementType = ScrollRect.MovementType.Elastic;
 
-        RectTransform rectTransform = base.GetComponent<RectTransform>();
+        RectTransform rectTransform = GetComponent<RectTransform>();
         Vector2 sizeDelta = rectTransform.sizeDelta;
         sizeDelta.y = scroll.ItemScale * max;
         rectTransform.sizeDelta = sizeDelta;

@@ -24,9 +24,9 @@ public class EnemyCollision : MonoBehaviour
 
         if (colliderInfo.gameObject.tag == "HeroAttack")
         {
-            if (base.gameObject.tag == "Enemy")
+            if (gameObject.tag == "Enemy")
             {
-                float distanceX = colliderInfo.transform.InverseTransformPoint(base.transform.position).x - colliderInfo.transform.InverseTransformPoint(colliderInfo.transform.position).x;
+                float distanceX = colliderInfo.transform.InverseTransformPoint(transform.position).x - colliderInfo.transform.InverseTransformPoint(colliderInfo.transform.position).x;
 
                 // NICEで倒した
                 if (Mathf.Abs(distanceX) <= niceXDistance / 2f)
