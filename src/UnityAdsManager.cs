@@ -15,8 +15,7 @@ public class UnityAdsManager : SingletonBehaviour<UnityAdsManager> {
 		}
 
 		if (Advertisement.isSupported) {
-			var advertisementKey = string.Empty;
-			advertisementKey = (Application.platform == RuntimePlatform.IPhonePlayer) ? unityAdsIOSGameId : unityAdsAndroidGameId;
+			var advertisementKey = (Application.platform == RuntimePlatform.IPhonePlayer) ? unityAdsIOSGameId : unityAdsAndroidGameId;
 			if (!string.IsNullOrEmpty (advertisementKey)) {
 				Advertisement.Initialize (advertisementKey, isTest);
 			} else {
